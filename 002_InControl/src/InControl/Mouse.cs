@@ -1,0 +1,12 @@
+namespace InControl
+{
+    public enum Mouse
+    {
+        LeftButton,
+        RightButton,
+        NegativeX,
+        PositiveX,
+        NegativeY,
+        PositiveY
+    }
+}

@@ -1,0 +1,227 @@
+// Part of a plain stand-in for the Unity engine: the base object with Unity's fake null, Destroy and Instantiate.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        static int nextId;
+        internal int id = ++nextId;
+        internal bool destroyed;
+        string objectName = "";
+
+        public virtual string name
+        {
+            get { return objectName; }
+            set { objectName = value; }
+        }
+
+        public int GetInstanceID()
+        {
+            return id;
+        }
+
+        internal static bool Alive(Object o)
+        {
+            return !(o is null) && !o.destroyed;
+        }
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool aNull = !Alive(a), bNull = !Alive(b);
+            if (aNull || bNull)
+            {
+                return aNull && bNull;
+            }
+            return ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b)
+        {
+            return !(a == b);
+        }
+
+        public static implicit operator bool(Object o)
+        {
+            return Alive(o);
+        }
+
+        public override string ToString()
+        {
+            return name + " (" + GetType().FullName + ")";
+        }
+
+        public static void Destroy(Object obj, float t = 0)
+        {
+            if (Alive(obj))
+            {
+                Engine.ScheduleDestroy(obj, t);
+            }
+        }
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+            if (Alive(go))
+            {
+                go.transform.root.gameObject.dontDestroy = true;
+            }
+        }
+
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            return Clone(original, null, false, default, default);
+        }
+
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            return Clone(original, parent, false, default, default);
+        }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            return Clone(original, null, true, position, rotation);
+        }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        {
+            return Clone(original, parent, true, position, rotation);
+        }
+
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            T[] all = FindObjectsOfType<T>();
+            return all.Length > 0 ? all[0] : null;
+        }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var found = new List<T>();
+            foreach (GameObject go in Engine.objects)
+            {
+                if (!go.activeInHierarchy)
+                {
+                    continue;
+                }
+                if (go is T g)
+                {
+                    found.Add(g);
+                }
+                foreach (Component c in go.components)
+                {
+                    if (c is T t)
+                    {
+                        found.Add(t);
+                    }
+                }
+            }
+            return found.ToArray();
+        }
+
+        static T Clone<T>(T original, Transform parent, bool placed, Vector3 position, Quaternion rotation) where T : Object
+        {
+            if (!Alive(original))
+            {
+                throw new ArgumentException("The Object you want to instantiate is null.");
+            }
+            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
+            if (source is null)
+            {
+                var copy = (Object)Activator.CreateInstance(original.GetType());
+                CopyFields(original, copy, new Dictionary<Object, Object>());
+                copy.name = original.name + "(Clone)";
+                return (T)copy;
+            }
+            var map = new Dictionary<Object, Object>();
+            GameObject root = CopyTree(source, map);
+            foreach (var pair in new List<KeyValuePair<Object, Object>>(map))
+            {
+                if (pair.Key is Component)
+                {
+                    CopyFields(pair.Key, pair.Value, map);
+                }
+            }
+            root.name = source.name + "(Clone)";
+            root.transform.SetParent(parent, false);
+            if (placed)
+            {
+                root.transform.position = position;
+                root.transform.rotation = rotation;
+            }
+            Engine.Refresh(root);
+            return (T)map[original];
+        }
+
+        static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
+        {
+            var go = new GameObject(source.name, source.transform is RectTransform ? new[] { typeof(RectTransform) } : Type.EmptyTypes);
+            go.tag = source.tag;
+            go.layer = source.layer;
+            go.activeSelf = source.activeSelf;
+            map[source] = go;
+            map[source.transform] = go.transform;
+            foreach (Component c in source.components)
+            {
+                if (!(c is Transform))
+                {
+                    map[c] = go.AttachComponent(c.GetType());
+                }
+            }
+            foreach (Transform child in source.transform.children)
+            {
+                CopyTree(child.gameObject, map).transform.SetParent(go.transform, false);
+            }
+            return go;
+        }
+
+        static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
+        {
+            for (Type t = from.GetType(); t != typeof(Object) && t != typeof(Component); t = t.BaseType)
+            {
+                if (t == typeof(Transform) || t == typeof(MonoBehaviour))
+                {
+                    continue;
+                }
+                if (t == typeof(Behaviour))
+                {
+                    ((Behaviour)to).isEnabled = ((Behaviour)from).isEnabled;
+                    continue;
+                }
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    f.SetValue(to, Remap(f.GetValue(from), map));
+                }
+            }
+        }
+
+        static object Remap(object value, Dictionary<Object, Object> map)
+        {
+            if (value is Object o)
+            {
+                return map.TryGetValue(o, out Object copy) ? copy : o;
+            }
+            if (value is Array array)
+            {
+                var copy = (Array)array.Clone();
+                for (int i = 0; i < copy.Length; i++)
+                {
+                    copy.SetValue(Remap(copy.GetValue(i), map), i);
+                }
+                return copy;
+            }
+            if (value is IList list && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var copy = (IList)Activator.CreateInstance(value.GetType());
+                foreach (object item in list)
+                {
+                    copy.Add(Remap(item, map));
+                }
+                return copy;
+            }
+            return value;
+        }
+    }
+}
