@@ -117,7 +117,7 @@ public static class Host
         {
             if (t.gameObject.activeInHierarchy && !string.IsNullOrEmpty(t.text))
             {
-                lines.Add(t.gameObject.name + ": " + t.text);
+                lines.Add(t.gameObject.name + ": " + t.text.Substring(0, Math.Min(t.text.Length, t.maxVisibleCharacters)));
             }
         }
         foreach (UnityEngine.UI.Image i in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Image>())

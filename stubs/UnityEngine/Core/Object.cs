@@ -10,7 +10,7 @@ namespace UnityEngine
     {
         static int nextId;
         internal int id = ++nextId;
-        internal bool destroyed;
+        internal bool destroyed, dying;
         string objectName = "";
 
         public virtual string name
@@ -136,6 +136,7 @@ namespace UnityEngine
                 return (T)copy;
             }
             var map = new Dictionary<Object, Object>();
+            Engine.hold++;
             GameObject root = CopyTree(source, map);
             foreach (var pair in new List<KeyValuePair<Object, Object>>(map))
             {
@@ -151,6 +152,7 @@ namespace UnityEngine
                 root.transform.position = position;
                 root.transform.rotation = rotation;
             }
+            Engine.hold--;
             Engine.Refresh(root);
             return (T)map[original];
         }
@@ -160,7 +162,10 @@ namespace UnityEngine
             var go = new GameObject(source.name, source.transform is RectTransform ? new[] { typeof(RectTransform) } : Type.EmptyTypes);
             go.tag = source.tag;
             go.layer = source.layer;
-            go.activeSelf = source.activeSelf;
+            go.active = source.active;
+            go.transform.localPosition = source.transform.localPosition;
+            go.transform.localRotation = source.transform.localRotation;
+            go.transform.localScale = source.transform.localScale;
             map[source] = go;
             map[source.transform] = go.transform;
             foreach (Component c in source.components)

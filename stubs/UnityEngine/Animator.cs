@@ -1,0 +1,25 @@
+// Part of a plain stand-in for the Unity engine: an animator that keeps its parameters (nothing is animated).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Animator : Behaviour
+    {
+        private Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        private Dictionary<string, float> floats = new Dictionary<string, float>();
+
+        // A copy made by Instantiate gets parameters of its own.
+        private void Awake()
+        {
+            bools = new Dictionary<string, bool>(bools);
+            floats = new Dictionary<string, float>(floats);
+        }
+
+        public void SetBool(string name, bool value) => bools[name] = value;
+        public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
+        public void SetTrigger(string name) => bools[name] = true;
+        public void ResetTrigger(string name) => bools[name] = false;
+        public void SetFloat(string name, float value) => floats[name] = value;
+        public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
+    }
+}

@@ -1,0 +1,192 @@
+// Part of a plain stand-in for the Unity engine: GameObject, the holder of components.
+using System;
+using System.Collections.Generic;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal bool active = true;
+        internal bool dontDestroy;
+        internal string sceneName;
+        Transform ownTransform;
+
+        public string tag = "Untagged";
+        public int layer;
+
+        public GameObject(string name = "GameObject") : this(name, Type.EmptyTypes)
+        {
+        }
+
+        public GameObject(string name, params Type[] components)
+        {
+            this.name = name;
+            sceneName = SceneManager.activeName;
+            ownTransform = (Transform)AttachComponent(Array.IndexOf(components, typeof(RectTransform)) >= 0 ? typeof(RectTransform) : typeof(Transform));
+            Engine.objects.Add(this);
+            foreach (Type t in components)
+            {
+                if (t != typeof(RectTransform) && t != typeof(Transform))
+                {
+                    AddComponent(t);
+                }
+            }
+        }
+
+        public Transform transform
+        {
+            get { return ownTransform; }
+        }
+
+        public GameObject gameObject
+        {
+            get { return this; }
+        }
+
+        public bool activeSelf
+        {
+            get { return active; }
+        }
+
+        public bool activeInHierarchy
+        {
+            get
+            {
+                for (Transform t = ownTransform; !(t is null); t = t.parentTransform)
+                {
+                    if (!t.gameObject.active)
+                    {
+                        return false;
+                    }
+                }
+                return !destroyed;
+            }
+        }
+
+        public Scene scene
+        {
+            get { return new Scene(transform.root.gameObject.dontDestroy ? "DontDestroyOnLoad" : sceneName); }
+        }
+
+        public void SetActive(bool value)
+        {
+            if (active != value)
+            {
+                active = value;
+                Engine.Refresh(this);
+            }
+        }
+
+        public bool CompareTag(string tag)
+        {
+            return this.tag == tag;
+        }
+
+        internal Component AttachComponent(Type type)
+        {
+            var c = (Component)Activator.CreateInstance(type);
+            c.owner = this;
+            components.Add(c);
+            Engine.components.Add(c);
+            return c;
+        }
+
+        public Component AddComponent(Type type)
+        {
+            Component c = AttachComponent(type);
+            Engine.Refresh(c);
+            return c;
+        }
+
+        public T AddComponent<T>() where T : Component
+        {
+            return (T)AddComponent(typeof(T));
+        }
+
+        public Component GetComponent(Type type)
+        {
+            foreach (Component c in components)
+            {
+                if (type.IsInstanceOfType(c) && !c.destroyed)
+                {
+                    return c;
+                }
+            }
+            return null;
+        }
+
+        public T GetComponent<T>()
+        {
+            return (T)(object)GetComponent(typeof(T));
+        }
+
+        public T[] GetComponents<T>()
+        {
+            var found = new List<T>();
+            Collect(found, false, true);
+            return found.ToArray();
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive = false)
+        {
+            T[] all = GetComponentsInChildren<T>(includeInactive);
+            return all.Length > 0 ? all[0] : default;
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            var found = new List<T>();
+            Collect(found, true, includeInactive);
+            return found.ToArray();
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = transform; !(t is null); t = t.parentTransform)
+            {
+                T c = t.gameObject.GetComponent<T>();
+                if (c != null)
+                {
+                    return c;
+                }
+            }
+            return default;
+        }
+
+        void Collect<T>(List<T> found, bool deep, bool includeInactive)
+        {
+            if (!includeInactive && !activeInHierarchy)
+            {
+                return;
+            }
+            foreach (Component c in components)
+            {
+                if (c is T t && !c.destroyed)
+                {
+                    found.Add(t);
+                }
+            }
+            if (deep)
+            {
+                foreach (Transform child in transform.children)
+                {
+                    child.gameObject.Collect(found, true, includeInactive);
+                }
+            }
+        }
+
+        public static GameObject Find(string name)
+        {
+            foreach (GameObject go in Engine.objects)
+            {
+                if (go.name == name && go.activeInHierarchy)
+                {
+                    return go;
+                }
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,205 @@
+// Part of a plain stand-in for the Unity engine: MonoBehaviour, coroutines and yield instructions.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        internal readonly List<Coroutine> coroutines = new List<Coroutine>();
+
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            if (owner is null || !owner.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+                return null;
+            }
+            var c = new Coroutine(this, routine);
+            coroutines.Add(c);
+            Engine.coroutines.Add(c);
+            c.Step();
+            return c;
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            routine?.Stop();
+        }
+
+        public void StopCoroutine(IEnumerator routine)
+        {
+            foreach (Coroutine c in coroutines.ToArray())
+            {
+                if (c.routine == routine)
+                {
+                    c.Stop();
+                }
+            }
+        }
+
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine c in coroutines.ToArray())
+            {
+                c.Stop();
+            }
+        }
+
+        public void Invoke(string methodName, float time)
+        {
+            StartCoroutine(InvokeLater(methodName, time));
+        }
+
+        IEnumerator InvokeLater(string methodName, float time)
+        {
+            yield return new WaitForSeconds(time);
+            Engine.Call(this, methodName);
+        }
+
+        public static void print(object message)
+        {
+            Debug.Log(message);
+        }
+    }
+
+    public class YieldInstruction
+    {
+    }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+
+        public WaitForSeconds(float seconds)
+        {
+            this.seconds = seconds;
+        }
+    }
+
+    public sealed class WaitForEndOfFrame : YieldInstruction
+    {
+    }
+
+    public abstract class CustomYieldInstruction : IEnumerator
+    {
+        public abstract bool keepWaiting { get; }
+
+        public object Current
+        {
+            get { return null; }
+        }
+
+        public bool MoveNext()
+        {
+            return keepWaiting;
+        }
+
+        public void Reset()
+        {
+        }
+    }
+
+    public sealed class WaitUntil : CustomYieldInstruction
+    {
+        readonly Func<bool> predicate;
+
+        public WaitUntil(Func<bool> predicate)
+        {
+            this.predicate = predicate;
+        }
+
+        public override bool keepWaiting
+        {
+            get { return !predicate(); }
+        }
+    }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal readonly MonoBehaviour owner;
+        internal readonly IEnumerator routine;
+        readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        object wait;
+        double resumeAt;
+        int lastFrame;
+        Coroutine waiter;
+        internal bool done;
+
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
+        {
+            this.owner = owner;
+            this.routine = routine;
+            stack.Push(routine);
+        }
+
+        internal bool Ready(bool endOfFrame)
+        {
+            if (done || endOfFrame != (wait is WaitForEndOfFrame) || lastFrame == Time.frameCount && !endOfFrame)
+            {
+                return false;
+            }
+            if (wait is WaitForSeconds)
+            {
+                return Time.now >= resumeAt;
+            }
+            return !(wait is Coroutine c) || c.done;
+        }
+
+        internal void Step()
+        {
+            lastFrame = Time.frameCount;
+            while (!done)
+            {
+                IEnumerator top = stack.Peek();
+                bool moved;
+                try
+                {
+                    moved = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                    Stop();
+                    return;
+                }
+                if (!moved)
+                {
+                    stack.Pop();
+                    if (stack.Count == 0)
+                    {
+                        Stop();
+                        if (waiter != null && waiter.wait == this && !waiter.done)
+                        {
+                            waiter.Step();
+                        }
+                    }
+                    continue;
+                }
+                wait = top.Current;
+                if (wait is IEnumerator nested)
+                {
+                    stack.Push(nested);
+                    continue;
+                }
+                if (wait is WaitForSeconds w)
+                {
+                    resumeAt = Time.now + w.seconds;
+                }
+                if (wait is Coroutine child)
+                {
+                    child.waiter = this;
+                }
+                return;
+            }
+        }
+
+        internal void Stop()
+        {
+            done = true;
+            stack.Clear();
+            owner.coroutines.Remove(this);
+        }
+    }
+}

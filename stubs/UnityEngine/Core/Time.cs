@@ -1,0 +1,154 @@
+// Part of a plain stand-in for the Unity engine: Time, Application, Screen, Cursor and Debug.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        internal static double now, fixedNow;
+
+        public static float deltaTime { get; internal set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float timeScale { get; set; } = 1;
+        public static int frameCount { get; private set; }
+
+        public static float time
+        {
+            get { return (float)now; }
+        }
+
+        internal static void Advance(float dt)
+        {
+            unscaledDeltaTime = dt;
+            deltaTime = dt * timeScale;
+            now += deltaTime;
+            frameCount++;
+        }
+
+        internal static void Reset()
+        {
+            now = fixedNow = 0;
+            deltaTime = unscaledDeltaTime = 0;
+            fixedDeltaTime = 0.02f;
+            timeScale = 1;
+            frameCount = 0;
+        }
+    }
+
+    public static class Application
+    {
+        static string dataPath;
+
+        public static bool isPlaying
+        {
+            get { return true; }
+        }
+
+        public static string persistentDataPath
+        {
+            get { return dataPath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "UnityStandIn"); }
+            set { dataPath = value; }
+        }
+
+        public static void Quit()
+        {
+            Engine.QuitRequested = true;
+        }
+    }
+
+    public struct Resolution
+    {
+        public int width;
+        public int height;
+        public int refreshRate;
+
+        public override string ToString()
+        {
+            return width + " x " + height + " @ " + refreshRate + "Hz";
+        }
+    }
+
+    public static class Screen
+    {
+        static readonly Resolution[] modes =
+        {
+            new Resolution { width = 1280, height = 720, refreshRate = 60 },
+            new Resolution { width = 1600, height = 900, refreshRate = 60 },
+            new Resolution { width = 1920, height = 1080, refreshRate = 60 }
+        };
+
+        public static int width { get; private set; } = 1920;
+        public static int height { get; private set; } = 1080;
+        public static bool fullScreen { get; set; } = true;
+
+        public static Resolution[] resolutions
+        {
+            get { return (Resolution[])modes.Clone(); }
+        }
+
+        public static Resolution currentResolution
+        {
+            get { return new Resolution { width = width, height = height, refreshRate = 60 }; }
+        }
+
+        public static void SetResolution(int width, int height, bool fullscreen)
+        {
+            Screen.width = width;
+            Screen.height = height;
+            fullScreen = fullscreen;
+        }
+
+        internal static void Reset()
+        {
+            SetResolution(1920, 1080, true);
+            Cursor.visible = true;
+            Cursor.lockState = CursorLockMode.None;
+        }
+    }
+
+    public enum CursorLockMode
+    {
+        None,
+        Locked,
+        Confined
+    }
+
+    public static class Cursor
+    {
+        public static bool visible { get; set; } = true;
+        public static CursorLockMode lockState { get; set; }
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message)
+        {
+            Console.Out.WriteLine(message);
+        }
+
+        public static void LogWarning(object message)
+        {
+            Console.Out.WriteLine(message);
+        }
+
+        public static void LogError(object message)
+        {
+            Console.Out.WriteLine(message);
+        }
+
+        public static void LogException(Exception exception)
+        {
+            Console.Out.WriteLine(exception);
+        }
+
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0)
+        {
+        }
+
+        public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0)
+        {
+        }
+    }
+}

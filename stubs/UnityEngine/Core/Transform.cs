@@ -1,0 +1,205 @@
+// Part of a plain stand-in for the Unity engine: Transform hierarchy with local and world maths, and RectTransform.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum Space
+    {
+        World,
+        Self
+    }
+
+    public class Transform : Component, IEnumerable
+    {
+        internal Transform parentTransform;
+        internal readonly List<Transform> children = new List<Transform>();
+
+        public Vector3 localPosition;
+        public Quaternion localRotation = Quaternion.identity;
+        public Vector3 localScale = Vector3.one;
+
+        public Vector3 position
+        {
+            get { return parentTransform is null ? localPosition : parentTransform.TransformPoint(localPosition); }
+            set { localPosition = parentTransform is null ? value : parentTransform.InverseTransformPoint(value); }
+        }
+
+        public Quaternion rotation
+        {
+            get { return parentTransform is null ? localRotation : parentTransform.rotation * localRotation; }
+            set { localRotation = parentTransform is null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
+        }
+
+        public Vector3 eulerAngles
+        {
+            get { return rotation.eulerAngles; }
+            set { rotation = Quaternion.Euler(value); }
+        }
+
+        public Vector3 localEulerAngles
+        {
+            get { return localRotation.eulerAngles; }
+            set { localRotation = Quaternion.Euler(value); }
+        }
+
+        public Vector3 lossyScale
+        {
+            get { return parentTransform is null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
+        }
+
+        public Vector3 forward
+        {
+            get { return rotation * Vector3.forward; }
+            set { rotation = Quaternion.LookRotation(value); }
+        }
+
+        public Vector3 up
+        {
+            get { return rotation * Vector3.up; }
+            set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
+        }
+
+        public Vector3 right
+        {
+            get { return rotation * Vector3.right; }
+        }
+
+        public Transform parent
+        {
+            get { return parentTransform; }
+            set { SetParent(value); }
+        }
+
+        public Transform root
+        {
+            get { return parentTransform is null ? this : parentTransform.root; }
+        }
+
+        public int childCount
+        {
+            get { return children.Count; }
+        }
+
+        public Transform GetChild(int index)
+        {
+            return children[index];
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return children.ToArray().GetEnumerator();
+        }
+
+        public void SetParent(Transform parent, bool worldPositionStays = true)
+        {
+            if (ReferenceEquals(parent, parentTransform))
+            {
+                return;
+            }
+            Vector3 p = position, s = lossyScale;
+            Quaternion r = rotation;
+            parentTransform?.children.Remove(this);
+            parentTransform = parent;
+            parent?.children.Add(this);
+            if (worldPositionStays)
+            {
+                position = p;
+                rotation = r;
+                Vector3 ps = parent is null ? Vector3.one : parent.lossyScale;
+                localScale = new Vector3(s.x / ps.x, s.y / ps.y, s.z / ps.z);
+            }
+            Engine.Refresh(gameObject);
+        }
+
+        public Transform Find(string path)
+        {
+            Transform t = this;
+            foreach (string part in path.Split('/'))
+            {
+                t = t.children.Find(c => c.name == part);
+                if (t is null)
+                {
+                    return null;
+                }
+            }
+            return t;
+        }
+
+        public Vector3 TransformPoint(Vector3 point)
+        {
+            Vector3 p = localPosition + localRotation * Vector3.Scale(localScale, point);
+            return parentTransform is null ? p : parentTransform.TransformPoint(p);
+        }
+
+        public Vector3 InverseTransformPoint(Vector3 point)
+        {
+            Vector3 p = parentTransform is null ? point : parentTransform.InverseTransformPoint(point);
+            p = Quaternion.Inverse(localRotation) * (p - localPosition);
+            return new Vector3(p.x / localScale.x, p.y / localScale.y, p.z / localScale.z);
+        }
+
+        public Vector3 TransformDirection(Vector3 direction)
+        {
+            return rotation * direction;
+        }
+
+        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
+        {
+            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
+        }
+
+        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
+        {
+            if (relativeTo == Space.Self)
+            {
+                localRotation = localRotation * Quaternion.Euler(eulers);
+            }
+            else
+            {
+                rotation = Quaternion.Euler(eulers) * rotation;
+            }
+        }
+
+        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self)
+        {
+            Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
+        }
+
+        public void LookAt(Transform target)
+        {
+            LookAt(target.position);
+        }
+
+        public void LookAt(Vector3 worldPosition)
+        {
+            LookAt(worldPosition, Vector3.up);
+        }
+
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        {
+            Vector3 d = worldPosition - position;
+            if (d.sqrMagnitude > 0)
+            {
+                rotation = Quaternion.LookRotation(d, worldUp);
+            }
+        }
+    }
+
+    public sealed class RectTransform : Transform
+    {
+        public Vector2 sizeDelta = new Vector2(100, 100);
+
+        public Vector2 anchoredPosition
+        {
+            get { return localPosition; }
+            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
+        }
+
+        public Vector3 anchoredPosition3D
+        {
+            get { return localPosition; }
+            set { localPosition = value; }
+        }
+    }
+}

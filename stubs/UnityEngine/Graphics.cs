@@ -1,0 +1,139 @@
+// Part of a plain stand-in for the Unity engine: materials, renderers, lights and particles that keep their settings (nothing is drawn).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+    }
+
+    public class Sprite : Object
+    {
+    }
+
+    public class Material : Object
+    {
+        private readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+        private readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+        private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+
+        public Material()
+        {
+        }
+
+        public Material(Material source)
+        {
+            name = source.name;
+            colors = new Dictionary<string, Color>(source.colors);
+            textures = new Dictionary<string, Texture>(source.textures);
+            floats = new Dictionary<string, float>(source.floats);
+        }
+
+        public Color color
+        {
+            get => GetColor("_Color");
+            set => SetColor("_Color", value);
+        }
+
+        public void SetColor(string name, Color value) => colors[name] = value;
+        public Color GetColor(string name) => colors.TryGetValue(name, out Color c) ? c : default;
+        public void SetTexture(string name, Texture value) => textures[name] = value;
+        public Texture GetTexture(string name) => textures.TryGetValue(name, out Texture t) ? t : null;
+        public void SetFloat(string name, float value) => floats[name] = value;
+        public float GetFloat(string name) => floats.TryGetValue(name, out float f) ? f : 0f;
+    }
+
+    public class Renderer : Component
+    {
+        private bool ownsMaterial;
+
+        public bool enabled = true;
+        public Material[] sharedMaterials = new Material[1];
+
+        public bool isVisible => false;
+
+        public Material sharedMaterial
+        {
+            get => sharedMaterials.Length > 0 ? sharedMaterials[0] : null;
+            set
+            {
+                if (sharedMaterials.Length == 0)
+                {
+                    sharedMaterials = new Material[1];
+                }
+                sharedMaterials[0] = value;
+                ownsMaterial = false;
+            }
+        }
+
+        public Material material
+        {
+            get
+            {
+                Material shared = sharedMaterial;
+                if (!ownsMaterial && shared != null)
+                {
+                    sharedMaterial = new Material(shared) { name = shared.name + " (Instance)" };
+                    ownsMaterial = true;
+                }
+                return sharedMaterial;
+            }
+            set => sharedMaterial = value;
+        }
+    }
+
+    public class MeshRenderer : Renderer
+    {
+    }
+
+    public class SkinnedMeshRenderer : Renderer
+    {
+    }
+
+    public class LineRenderer : Renderer
+    {
+        private Vector3[] points = new Vector3[0];
+
+        public int positionCount
+        {
+            get => points.Length;
+            set => System.Array.Resize(ref points, Mathf.Max(0, value));
+        }
+
+        public void SetPosition(int index, Vector3 position)
+        {
+            if (index < 0 || index >= points.Length)
+            {
+                Debug.LogError("LineRenderer.SetPosition index out of bounds!");
+                return;
+            }
+            points[index] = position;
+        }
+
+        public Vector3 GetPosition(int index) => points[index];
+    }
+
+    public class Light : Behaviour
+    {
+        public Color color = Color.white;
+        public float intensity = 1f;
+    }
+
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+
+        public void Play() => isPlaying = true;
+        public void Stop() => isPlaying = false;
+    }
+
+    public static class RenderSettings
+    {
+        public static Color ambientLight;
+
+        static RenderSettings()
+        {
+            Engine.Resetting += () => ambientLight = default;
+        }
+    }
+}

@@ -1,0 +1,100 @@
+// Part of a plain stand-in for the Unity engine: post-processing volumes whose overrides only keep values.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Rendering
+{
+    public class Volume : Behaviour
+    {
+        public VolumeProfile profile;
+    }
+
+    public class VolumeProfile : ScriptableObject
+    {
+        public List<VolumeComponent> components = new List<VolumeComponent>();
+
+        public bool TryGet<T>(out T component) where T : VolumeComponent
+        {
+            foreach (VolumeComponent c in components)
+            {
+                if (c != null && c.GetType() == typeof(T))
+                {
+                    component = (T)c;
+                    return true;
+                }
+            }
+            component = null;
+            return false;
+        }
+
+        public T Add<T>(bool overrides = false) where T : VolumeComponent
+        {
+            if (TryGet(out T _))
+            {
+                throw new InvalidOperationException("Component already exists in the volume");
+            }
+            T component = CreateInstance<T>();
+            components.Add(component);
+            return component;
+        }
+    }
+
+    public class VolumeComponent : ScriptableObject
+    {
+        public bool active = true;
+    }
+
+    public abstract class VolumeParameter
+    {
+        public bool overrideState;
+    }
+
+    public class VolumeParameter<T> : VolumeParameter
+    {
+        protected T m_Value;
+
+        public VolumeParameter(T value = default, bool overrideState = false)
+        {
+            m_Value = value;
+            this.overrideState = overrideState;
+        }
+
+        public virtual T value
+        {
+            get => m_Value;
+            set => m_Value = value;
+        }
+    }
+
+    public class ColorParameter : VolumeParameter<Color>
+    {
+        public ColorParameter(Color value, bool overrideState = false) : base(value, overrideState)
+        {
+        }
+    }
+
+    public class FloatParameter : VolumeParameter<float>
+    {
+        public FloatParameter(float value, bool overrideState = false) : base(value, overrideState)
+        {
+        }
+    }
+
+    public class ClampedFloatParameter : FloatParameter
+    {
+        public float min;
+        public float max;
+
+        public ClampedFloatParameter(float value, float min, float max, bool overrideState = false) : base(value, overrideState)
+        {
+            this.min = min;
+            this.max = max;
+        }
+
+        public override float value
+        {
+            get => m_Value;
+            set => m_Value = Mathf.Clamp(value, min, max);
+        }
+    }
+}
