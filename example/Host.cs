@@ -80,7 +80,7 @@ public static class Host
                 Engine.Frame(FrameTime);
                 break;
             case "point":
-                Input.SetMousePosition(Camera.main.WorldToScreenPoint(FindActive(Arg(w, 1)).transform.position));
+                Input.SetMousePosition(Vector3.Scale(Camera.main.WorldToScreenPoint(FindActive(Arg(w, 1)).transform.position), new Vector3(1, 1, 0)));
                 Engine.Frame(FrameTime);
                 break;
             case "look":
@@ -122,7 +122,7 @@ public static class Host
         }
         foreach (UnityEngine.UI.Image i in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Image>())
         {
-            if (i.gameObject.activeInHierarchy && i.GetComponent<TMP_Text>() == null)
+            if (i.gameObject.activeInHierarchy && i.color.a > 0 && i.GetComponent<TMP_Text>() == null)
             {
                 lines.Add(i.gameObject.name + (i.sprite != null ? " (" + i.sprite.name + ")" : ""));
             }

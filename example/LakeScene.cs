@@ -119,9 +119,7 @@ public static partial class Scenes
         move.cam = rig.transform;
         CursorVisuals cursor = camObj.AddComponent<CursorVisuals>();
         cursor.cursor = Thing("Cursor", cam, new Vector3(0, 0, 1));
-        cursor.cursorMesh = cursor.cursor.GetComponent<MeshRenderer>();
-        cursor.cursorMaterials = new[] { Mat("CursorMaterial"), Mat("CursorHandMaterial") };
-        cursor.cursorMesh.material = gm.cursorMAT = cursor.cursorMaterials[0];
+        cursor.cursor.GetComponent<MeshRenderer>().material = gm.cursorMAT = Mat("CursorMaterial");
         cursor.cursorDistance = 1;
         cursor.cursorSpeed = 1;
         cursor.cursorClamps = new Vector2(0.9f, 0.5f);
@@ -165,12 +163,12 @@ public static partial class Scenes
         arrow.arrowMat = Mat("ArrowMaterial");
         arrow.valid = Color.green;
         arrow.invalid = Color.red;
-        arrow.scaleCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 1));
         arrow.scale = 0.05f;
         // FishingController (issue 5): the player's rod, aiming at the ground and the water.
         FishingController rod = player.AddComponent<FishingController>();
         rod.placementArrow = arrow.gameObject;
         rod.aimLayers = ground | 1 << 4;
+        gm.lureRB.useGravity = false;
         // End of FishingController.
 
         // Fish: one of each kind in the water, the rare ones further out.
@@ -285,7 +283,6 @@ public static partial class Scenes
         caveLook.caveShaftColor = DayNight(new Color(0.1f, 0.1f, 0.3f), Color.white);
         caveLook.caveLights = new[] { Add<Light>("CaveLight", cave.transform) };
         caveLook.caveLightColor = DayNight(new Color(0.3f, 0.2f, 0.6f), new Color(1, 0.9f, 0.7f));
-        caveLook.v = volume;
         gm.musicManager = Add<MusicManager>("MusicManager");
         gm.musicManager.gameObject.AddComponent<AudioSource>();
         gm.musicManager.dayMusic = Clip("DayMusic");
@@ -308,7 +305,7 @@ public static partial class Scenes
         FWController sight = Add<FWController>("NightSight", null, new Vector3(0, 3, 70));
         sight.rarity = 4;
         sight.FW = Thing("NightFigure", sight.transform, Vector3.zero, false);
-        HoleController hole = Add<HoleController>("Hole", null, new Vector3(0, -2, 30));
+        HoleController hole = Add<HoleController>("Hole", null, new Vector3(0, -2, 24));
         hole.holeAnim = hole.gameObject.AddComponent<Animator>();
         hole.holeAudioS = hole.gameObject.AddComponent<AudioSource>();
         hole.holeSound = Clip("HoleRumble");
@@ -348,6 +345,7 @@ public static partial class Scenes
         shop.gameObject.SetActive(false);
         shop.shopItems = LoadAssets<ShopItem>("ShopItems").ToArray();
         shop.buyOpen = true;
+        shop.currentSelection = 0;
         shop.inventoryBG = Img("ShopBackground", s);
         shop.inventoryBGColor = DayNight(new Color(0.2f, 0.1f, 0.3f), new Color(0.9f, 0.8f, 0.6f));
         shop.buySellColor = Color.gray;
@@ -359,7 +357,6 @@ public static partial class Scenes
         shop.glowPos = new[] { Ui("BuySpot", s, -60, 120), Ui("SellSpot", s, 60, 120), Ui("RowSpot1", s, 0, 60), Ui("RowSpot2", s, 0, 20), Ui("RowSpot3", s, 0, -20) };
         shop.selectionText = new[] { Text("Row1", s, "", 0, 60), Text("Row2", s, "", 0, 20), Text("Row3", s, "", 0, -20) };
         shop.soldSigns = shop.selectionText.Select((t, i) => Text("Sold" + (i + 1), s, "SOLD", 120, t.transform.localPosition.y).gameObject).ToArray();
-        shop.arrows = new[] { Img("ScrollUp", s, 0, 90).gameObject, Img("ScrollDown", s, 0, -50).gameObject };
         shop.walletText = Text("Wallet", s, "", -150, -100);
         shop.costText = Text("Price", s, "", 150, -100);
         shop.itemPivot = Obj("ItemPivot", s, new Vector3(150, 0, 0)).transform;

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Video;
@@ -58,29 +57,19 @@ public static partial class Scenes
         }
     }
 
-    public static Camera MainCamera()
+    static void MainCamera()
     {
-        Camera cam = Add<Camera>("MainCamera");
-        cam.gameObject.tag = "MainCamera";
-        return cam;
+        Add<Camera>("MainCamera").gameObject.tag = "MainCamera";
     }
 
     /// <summary>
     /// A placeholder video of the given seconds, shown on a blank UI image.
     /// </summary>
-    public static VideoPlayer Video(string name, Transform parent, float seconds, bool looping)
+    static VideoPlayer Video(string name, Transform parent, float seconds, bool looping)
     {
         VideoPlayer vp = Img(name, parent).gameObject.AddComponent<VideoPlayer>();
         vp.clip = new VideoClip { name = name + "Clip", length = seconds };
         vp.isLooping = looping;
         return vp;
-    }
-
-    /// <summary>
-    /// Sets a private serialized field, as the inspector does.
-    /// </summary>
-    public static void Set(object target, string field, object value)
-    {
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
     }
 }

@@ -12,8 +12,14 @@ public abstract class GameTest : IDisposable
 {
     protected readonly string saveFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 
+    /// <summary>
+    /// Everything the game printed (Debug.Log lines and the exceptions the engine caught).
+    /// </summary>
+    protected readonly StringWriter output = new StringWriter();
+
     protected GameTest()
     {
+        Console.SetOut(output);
         Engine.Reset();
         Directory.CreateDirectory(saveFolder);
         Application.persistentDataPath = saveFolder;
@@ -39,5 +45,6 @@ public abstract class GameTest : IDisposable
     {
         Engine.Reset();
         Directory.Delete(saveFolder, true);
+        Assert.DoesNotContain("Exception", output.ToString());
     }
 }

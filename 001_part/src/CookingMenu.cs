@@ -289,7 +289,7 @@ public class CookingMenu : MonoBehaviour
         {
             // The bound check stops heldFish from being indexed past its end when the cursor rests
             // on an empty row.
-            if (currentSet + currentSelectionY <= maxSelection && data.FishName == gm.heldFish[currentSet + currentSelectionY])
+            if (currentSet + currentSelectionY < gm.heldFish.Count && data.FishName == gm.heldFish[currentSet + currentSelectionY])
             {
                 fishNameText.text = data.FishName;
                 fishValueText.text = "Value: $"+data.Value;
@@ -311,7 +311,7 @@ public class CookingMenu : MonoBehaviour
 
             foreach (FishData data in gm.fishData)
             {
-                if (currentSet + i <= maxSelection && data.FishName == gm.heldFish[currentSet + i])
+                if (currentSet + i < gm.heldFish.Count && data.FishName == gm.heldFish[currentSet + i])
                 {
                     fishModels[i] = Instantiate(data.FishModel, fishPos[i]);
                     break;

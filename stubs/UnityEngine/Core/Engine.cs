@@ -313,7 +313,8 @@ namespace UnityEngine
 
         static void Broadcast(int message)
         {
-            foreach (Component c in components.ToArray())
+            // As in Unity, a behaviour enabled during this pass gets the message from the next one.
+            foreach (Component c in components.FindAll(x => x is Behaviour on && on.isOn))
             {
                 if (c is Behaviour b && b.isOn && b.started && !b.destroyed)
                 {

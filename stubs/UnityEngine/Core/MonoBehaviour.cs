@@ -164,6 +164,10 @@ namespace UnityEngine
                     Stop();
                     return;
                 }
+                if (done)
+                {
+                    return;
+                }
                 if (!moved)
                 {
                     stack.Pop();

@@ -1,0 +1,40 @@
+using TMPro;
+using Xunit;
+
+public class InventoryTests : GameTest
+{
+    [Fact]
+    public void PointingAtOwnedLuresAndRodsEquipsThemTheFishpediaShowsCaughtFishAndClosingSaves()
+    {
+        LakeSave.Write(lures: new[] { "Smile Ball", "Frog Popper" }, rods: new[] { "Ol' Reliable", "Long Reach" }, caught: new[] { "Perch" });
+        Start("LakeOphelia");
+        GameManager gm = GameManager.Instance;
+        Do("press Tab", "wait 0.5", "point FrogPopper");
+        Assert.Contains("Frog Popper", Host.FindActive("Info").GetComponent<TMP_Text>().text);
+        Do("press Return");
+        Assert.Equal("Frog Popper", gm.currentLure);
+        Assert.Equal(1.5f, gm.maxDepth);
+        Assert.Equal(0.5f, gm.weight);
+        Assert.Equal(1.5f, gm.attractiveness);
+
+        Do("point SilverSpoon", "press Return");
+        Assert.Equal("Frog Popper", gm.currentLure);
+
+        Do("point RodArrow_L", "press Return", "point LongReach", "press Return");
+        Assert.Equal("Long Reach", gm.currentRod);
+        Assert.Equal(35, gm.maxDistance);
+        Host.FindActive("RodEquipped");
+
+        Do("point Fishpedia_InteractionTrigger", "press Return", "wait 1");
+        TMP_Text name = Host.FindActive("FishName").GetComponent<TMP_Text>();
+        Assert.Equal("????", name.text);
+        Do("press D");
+        Assert.Equal("Perch", name.text);
+        Assert.Equal("2/9", Host.FindActive("FishPage").GetComponent<TMP_Text>().text);
+
+        Do("press Backspace", "wait 0.6", "press Tab", "wait 0.3");
+        Assert.False(gm.inventory.activeSelf);
+        Assert.Equal("Frog Popper", ES3.Load<string>("currentLure"));
+        Assert.Equal("Long Reach", ES3.Load<string>("currentRod"));
+    }
+}
