@@ -164,12 +164,11 @@ public static partial class Scenes
         arrow.valid = Color.green;
         arrow.invalid = Color.red;
         arrow.scale = 0.05f;
-        // FishingController (issue 5): the player's rod, aiming at the ground and the water.
+        // The player's rod, aiming at the ground and the water; the lure floats while it is held.
         FishingController rod = player.AddComponent<FishingController>();
         rod.placementArrow = arrow.gameObject;
         rod.aimLayers = ground | 1 << 4;
         gm.lureRB.useGravity = false;
-        // End of FishingController.
 
         // Fish: one of each kind in the water, the rare ones further out.
         Vector3[] fishSpots =

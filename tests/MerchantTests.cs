@@ -22,4 +22,15 @@ public class MerchantTests : GameTest
         Assert.True(gm.freezePlayer);
         Assert.Equal(merchant.merchantTextures[1], merchant.merchantMat.GetTexture("_MainTex"));
     }
+
+    [Fact]
+    public void TheFirstTalkIsTheMeetingAndMarksHimMet()
+    {
+        LakeSave.Write();
+        Start("LakeOphelia");
+        Merchant merchant = Object.FindObjectOfType<Merchant>();
+        Do("hold S 1", "press Return", "wait 0.1");
+        Assert.Equal(merchant.meetDialogue[0], Host.FindActive("DialogueText").GetComponent<TMP_Text>().text);
+        Assert.True(GameManager.Instance.merchantMet);
+    }
 }

@@ -15,14 +15,6 @@ namespace UnityEngine
             inTangent = 0f;
             outTangent = 0f;
         }
-
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            this.time = time;
-            this.value = value;
-            this.inTangent = inTangent;
-            this.outTangent = outTangent;
-        }
     }
 
     public class AnimationCurve
@@ -43,8 +35,6 @@ namespace UnityEngine
                 System.Array.Sort(keyframes, (p, q) => p.time.CompareTo(q.time));
             }
         }
-
-        public int length => keyframes.Length;
 
         public float Evaluate(float time)
         {

@@ -60,15 +60,4 @@ namespace UnityEngine
         public string menuName { get; set; }
         public int order { get; set; }
     }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public class DefaultExecutionOrder : Attribute
-    {
-        public int order { get; }
-
-        public DefaultExecutionOrder(int order)
-        {
-            this.order = order;
-        }
-    }
 }

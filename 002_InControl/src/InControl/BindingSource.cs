@@ -44,6 +44,5 @@ namespace InControl
         public override int GetHashCode() => Code.GetHashCode();
         public static bool operator ==(BindingSource a, BindingSource b) => a is null ? b is null : a.Equals(b);
         public static bool operator !=(BindingSource a, BindingSource b) => !(a == b);
-        public override string ToString() => Name;
     }
 }

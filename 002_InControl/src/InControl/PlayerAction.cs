@@ -42,8 +42,6 @@ namespace InControl
 
         public bool WasPressed => IsPressed && Read(true) <= 0f;
 
-        public bool WasReleased => !owner.Blocked && Read(false) <= 0f && Read(true) > 0f;
-
         float Read(bool previousFrame)
         {
             float value = 0f;

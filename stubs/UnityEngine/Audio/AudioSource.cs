@@ -25,8 +25,6 @@ namespace UnityEngine
             set => vol = Mathf.Clamp01(value);
         }
 
-        public bool isPlaying => playing;
-
         public void Play()
         {
             time = 0f;
@@ -37,11 +35,6 @@ namespace UnityEngine
         {
             playing = false;
             time = 0f;
-        }
-
-        public void Pause()
-        {
-            playing = false;
         }
 
         public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);

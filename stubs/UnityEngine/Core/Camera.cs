@@ -6,8 +6,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60;
-        public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000;
 
         public static Camera main
         {
@@ -46,12 +44,6 @@ namespace UnityEngine
             Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
             float h = HalfHeight * local.z;
             return new Vector3((local.x / (h * aspect) + 1) / 2 * Screen.width, (local.y / h + 1) / 2 * Screen.height, local.z);
-        }
-
-        public Ray ScreenPointToRay(Vector3 position)
-        {
-            Vector3 origin = transform.position;
-            return new Ray(origin, ScreenToWorldPoint(new Vector3(position.x, position.y, 1)) - origin);
         }
     }
 

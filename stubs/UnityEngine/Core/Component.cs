@@ -34,29 +34,9 @@ namespace UnityEngine
             return owner.CompareTag(tag);
         }
 
-        public Component GetComponent(Type type)
-        {
-            return owner.GetComponent(type);
-        }
-
         public T GetComponent<T>()
         {
             return owner.GetComponent<T>();
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return owner.GetComponents<T>();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            return owner.GetComponentInChildren<T>(includeInactive);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return owner.GetComponentsInChildren<T>(includeInactive);
         }
 
         public T GetComponentInParent<T>()
@@ -69,19 +49,6 @@ namespace UnityEngine
     {
         internal bool isEnabled = true;
         internal bool awoken, isOn, started;
-
-        public bool enabled
-        {
-            get { return isEnabled; }
-            set
-            {
-                if (isEnabled != value)
-                {
-                    isEnabled = value;
-                    Engine.Refresh(this);
-                }
-            }
-        }
 
         public bool isActiveAndEnabled
         {

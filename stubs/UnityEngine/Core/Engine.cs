@@ -73,14 +73,6 @@ namespace UnityEngine
             Input.RollOver();
         }
 
-        public static void Run(float seconds, float deltaTime = 1 / 60f)
-        {
-            for (double t = 0; t < seconds - 1e-6 && !QuitRequested; t += deltaTime)
-            {
-                Frame(deltaTime);
-            }
-        }
-
         public static void Reset()
         {
             foreach (Component c in components)
@@ -364,15 +356,6 @@ namespace UnityEngine
             if (methods[message] != null)
             {
                 Invoke(b, methods[message], arg);
-            }
-        }
-
-        internal static void Call(MonoBehaviour b, string name)
-        {
-            MethodInfo m = FindMethod(b.GetType(), name, 0);
-            if (m != null)
-            {
-                Invoke(b, m, null);
             }
         }
 

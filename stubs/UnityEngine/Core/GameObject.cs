@@ -1,7 +1,6 @@
 // Part of a plain stand-in for the Unity engine: GameObject, the holder of components.
 using System;
 using System.Collections.Generic;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -10,7 +9,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool active = true;
         internal bool dontDestroy;
-        internal string sceneName;
         Transform ownTransform;
 
         public string tag = "Untagged";
@@ -23,7 +21,6 @@ namespace UnityEngine
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
-            sceneName = SceneManager.activeName;
             ownTransform = (Transform)AttachComponent(Array.IndexOf(components, typeof(RectTransform)) >= 0 ? typeof(RectTransform) : typeof(Transform));
             Engine.objects.Add(this);
             foreach (Type t in components)
@@ -38,11 +35,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return ownTransform; }
-        }
-
-        public GameObject gameObject
-        {
-            get { return this; }
         }
 
         public bool activeSelf
@@ -63,11 +55,6 @@ namespace UnityEngine
                 }
                 return !destroyed;
             }
-        }
-
-        public Scene scene
-        {
-            get { return new Scene(transform.root.gameObject.dontDestroy ? "DontDestroyOnLoad" : sceneName); }
         }
 
         public void SetActive(bool value)
@@ -122,26 +109,6 @@ namespace UnityEngine
             return (T)(object)GetComponent(typeof(T));
         }
 
-        public T[] GetComponents<T>()
-        {
-            var found = new List<T>();
-            Collect(found, false, true);
-            return found.ToArray();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default;
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            var found = new List<T>();
-            Collect(found, true, includeInactive);
-            return found.ToArray();
-        }
-
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; !(t is null); t = t.parentTransform)
@@ -153,40 +120,6 @@ namespace UnityEngine
                 }
             }
             return default;
-        }
-
-        void Collect<T>(List<T> found, bool deep, bool includeInactive)
-        {
-            if (!includeInactive && !activeInHierarchy)
-            {
-                return;
-            }
-            foreach (Component c in components)
-            {
-                if (c is T t && !c.destroyed)
-                {
-                    found.Add(t);
-                }
-            }
-            if (deep)
-            {
-                foreach (Transform child in transform.children)
-                {
-                    child.gameObject.Collect(found, true, includeInactive);
-                }
-            }
-        }
-
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject go in Engine.objects)
-            {
-                if (go.name == name && go.activeInHierarchy)
-                {
-                    return go;
-                }
-            }
-            return null;
         }
     }
 }

@@ -8,8 +8,6 @@ namespace UnityEngine
 {
     public class Object
     {
-        static int nextId;
-        internal int id = ++nextId;
         internal bool destroyed, dying;
         string objectName = "";
 
@@ -17,11 +15,6 @@ namespace UnityEngine
         {
             get { return objectName; }
             set { objectName = value; }
-        }
-
-        public int GetInstanceID()
-        {
-            return id;
         }
 
         internal static bool Alive(Object o)
@@ -42,16 +35,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b)
         {
             return !(a == b);
-        }
-
-        public static implicit operator bool(Object o)
-        {
-            return Alive(o);
-        }
-
-        public override string ToString()
-        {
-            return name + " (" + GetType().FullName + ")";
         }
 
         public static void Destroy(Object obj, float t = 0)
@@ -84,11 +67,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return Clone(original, null, true, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return Clone(original, parent, true, position, rotation);
         }
 
         public static T FindObjectOfType<T>() where T : Object

@@ -14,11 +14,6 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1;
         public static int frameCount { get; private set; }
 
-        public static float time
-        {
-            get { return (float)now; }
-        }
-
         internal static void Advance(float dt)
         {
             unscaledDeltaTime = dt;
@@ -40,11 +35,6 @@ namespace UnityEngine
     public static class Application
     {
         static string dataPath;
-
-        public static bool isPlaying
-        {
-            get { return true; }
-        }
 
         public static string persistentDataPath
         {
@@ -88,11 +78,6 @@ namespace UnityEngine
             get { return (Resolution[])modes.Clone(); }
         }
 
-        public static Resolution currentResolution
-        {
-            get { return new Resolution { width = width, height = height, refreshRate = 60 }; }
-        }
-
         public static void SetResolution(int width, int height, bool fullscreen)
         {
             Screen.width = width;
@@ -128,11 +113,6 @@ namespace UnityEngine
             Console.Out.WriteLine(message);
         }
 
-        public static void LogWarning(object message)
-        {
-            Console.Out.WriteLine(message);
-        }
-
         public static void LogError(object message)
         {
             Console.Out.WriteLine(message);
@@ -144,10 +124,6 @@ namespace UnityEngine
         }
 
         public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0)
-        {
-        }
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0)
         {
         }
     }

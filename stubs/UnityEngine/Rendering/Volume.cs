@@ -41,7 +41,6 @@ namespace UnityEngine.Rendering
 
     public class VolumeComponent : ScriptableObject
     {
-        public bool active = true;
     }
 
     public abstract class VolumeParameter
@@ -77,24 +76,6 @@ namespace UnityEngine.Rendering
     {
         public FloatParameter(float value, bool overrideState = false) : base(value, overrideState)
         {
-        }
-    }
-
-    public class ClampedFloatParameter : FloatParameter
-    {
-        public float min;
-        public float max;
-
-        public ClampedFloatParameter(float value, float min, float max, bool overrideState = false) : base(value, overrideState)
-        {
-            this.min = min;
-            this.max = max;
-        }
-
-        public override float value
-        {
-            get => m_Value;
-            set => m_Value = Mathf.Clamp(value, min, max);
         }
     }
 }

@@ -8,14 +8,6 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
-        private float fill = 1f;
-
         public Sprite sprite;
-
-        public float fillAmount
-        {
-            get => fill;
-            set => fill = Mathf.Clamp01(value);
-        }
     }
 }
