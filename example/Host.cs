@@ -117,14 +117,14 @@ public static class Host
         {
             if (t.gameObject.activeInHierarchy && !string.IsNullOrEmpty(t.text))
             {
-                lines.Add(t.gameObject.name + ": " + t.text.Substring(0, Math.Min(t.text.Length, t.maxVisibleCharacters)));
+                lines.Add(t.gameObject.name + ": " + t.text.Substring(0, Math.Min(t.text.Length, t.maxVisibleCharacters)) + Tint(t.color));
             }
         }
         foreach (UnityEngine.UI.Image i in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Image>())
         {
             if (i.gameObject.activeInHierarchy && i.color.a > 0 && i.GetComponent<TMP_Text>() == null)
             {
-                lines.Add(i.gameObject.name + (i.sprite != null ? " (" + i.sprite.name + ")" : ""));
+                lines.Add(i.gameObject.name + (i.sprite != null ? " (" + i.sprite.name + ")" : "") + Tint(i.color));
             }
         }
         foreach (Renderer r in UnityEngine.Object.FindObjectsOfType<Renderer>())
@@ -135,6 +135,18 @@ public static class Host
             }
         }
         return string.Join(Environment.NewLine, lines) + Environment.NewLine;
+    }
+
+    /// <summary>
+    /// Menus mark the selected row by its colour, so any colour but white is named.
+    /// </summary>
+    static string Tint(Color c)
+    {
+        if (c.r == 1 && c.g == 1 && c.b == 1)
+        {
+            return "";
+        }
+        return c.r == 1 && c.g > 0.9f && c.b < 0.1f ? " [yellow]" : string.Format(CultureInfo.InvariantCulture, " [{0:0.##} {1:0.##} {2:0.##}]", c.r, c.g, c.b);
     }
 
     /// <summary>

@@ -17,8 +17,8 @@ public static partial class Scenes
         opt.masterMixer = kept != null ? kept.masterMixer : new AudioMixer();
 
         OptionsScreen s = Add<OptionsScreen>("OptionsScreen", opt.transform);
-        s.selectedColor = Color.white;
-        s.unselectedColor = Color.gray;
+        s.selectedColor = Color.yellow;
+        s.unselectedColor = Color.white;
         // Rows below the menu title: controls has the action name, Submit's four default
         // bindings (the most of any action) and "Add Binding".
         s.menuMaxSelections = new[] { 4, 4, 6, 2 };
