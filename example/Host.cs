@@ -64,15 +64,12 @@ public static class Host
         switch (w[0])
         {
             case "press":
-                Input.SetKey(ParseKey(w, 1), true);
-                Engine.Frame(FrameTime);
-                Input.SetKey(ParseKey(w, 1), false);
-                Engine.Frame(FrameTime);
-                break;
             case "hold":
-                Input.SetKey(ParseKey(w, 1), true);
-                Wait(Number(w, 2));
-                Input.SetKey(ParseKey(w, 1), false);
+                KeyCode key = ParseKey(w, 1);
+                float seconds = w[0] == "press" ? FrameTime : Number(w, 2);
+                Input.SetKey(key, true);
+                Wait(seconds);
+                Input.SetKey(key, false);
                 Engine.Frame(FrameTime);
                 break;
             case "mouse":

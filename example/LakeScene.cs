@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Rendering;
-using UnityEngine.UI;
 using TMPro;
 using Febucci.UI;
 using HauntedPSX.RenderPipelines.PSX.Runtime;
@@ -63,7 +62,7 @@ public static partial class Scenes
         volume.profile.Add<FogVolume>();
         volume.profile.Add<AccumulationMotionBlurVolume>();
         Skybox sky = Add<Skybox>("Sky");
-        sky.skyBoxMat = Mat("SkyMaterial");
+        sky.skyBoxMat = Asset<Material>("SkyMaterial");
         sky.skyBoxColor = DayNight(new Color(0.02f, 0.02f, 0.08f), new Color(0.5f, 0.7f, 1));
         sky.skyColor = DayNight(new Color(0.1f, 0.1f, 0.2f), Color.white);
         sky.fogColor = DayNight(Color.black, new Color(0.8f, 0.85f, 0.9f));
@@ -86,8 +85,8 @@ public static partial class Scenes
         anim.playerMove = move;
         anim.SFX = Clips("PlayerSound", 2);
         BlinkController blink = body.AddComponent<BlinkController>();
-        blink.eyesOpen = Mat("EyesOpen");
-        blink.eyesClosed = Mat("EyesClosed");
+        blink.eyesOpen = Asset<Material>("EyesOpen");
+        blink.eyesClosed = Asset<Material>("EyesClosed");
         blink.boyMesh = Obj("PlayerFace", body.transform, new Vector3(0, 0.7f, 0.1f)).AddComponent<SkinnedMeshRenderer>();
         blink.boyMesh.sharedMaterial = blink.eyesOpen;
         blink.minMaxBlinkWait = new Vector2(2, 6);
@@ -119,7 +118,7 @@ public static partial class Scenes
         move.cam = rig.transform;
         CursorVisuals cursor = camObj.AddComponent<CursorVisuals>();
         cursor.cursor = Thing("Cursor", cam, new Vector3(0, 0, 1));
-        cursor.cursor.GetComponent<MeshRenderer>().material = gm.cursorMAT = Mat("CursorMaterial");
+        cursor.cursor.GetComponent<MeshRenderer>().material = gm.cursorMAT = Asset<Material>("CursorMaterial");
         cursor.cursorDistance = 1;
         cursor.cursorSpeed = 1;
         cursor.cursorClamps = new Vector2(0.9f, 0.5f);
@@ -133,6 +132,7 @@ public static partial class Scenes
         gm.lureRB = lure.AddComponent<Rigidbody>();
         gm.lureRB.isKinematic = true;
         gm.lureRB.drag = 2;
+        gm.lureRB.useGravity = false;
         Ball(lure, 0.15f, false);
         lure.AddComponent<AudioSource>();
         LureWaterCheck check = lure.AddComponent<LureWaterCheck>();
@@ -160,15 +160,14 @@ public static partial class Scenes
         PlacementArrowVisuals arrow = Add<PlacementArrowVisuals>("PlacementArrow", null, new Vector3(0, 0, 12));
         arrow.gameObject.SetActive(false);
         arrow.arrowUpperPivot = Thing("ArrowHead", arrow.transform, new Vector3(0, 0.5f, 0)).transform;
-        arrow.arrowMat = Mat("ArrowMaterial");
+        arrow.arrowMat = Asset<Material>("ArrowMaterial");
         arrow.valid = Color.green;
         arrow.invalid = Color.red;
         arrow.scale = 0.05f;
-        // The player's rod, aiming at the ground and the water; the lure floats while it is held.
+        // The player's rod, aiming at the ground and the water.
         FishingController rod = player.AddComponent<FishingController>();
         rod.placementArrow = arrow.gameObject;
         rod.aimLayers = ground | 1 << 4;
-        gm.lureRB.useGravity = false;
 
         // Fish: one of each kind in the water, the rare ones further out.
         Vector3[] fishSpots =
@@ -241,7 +240,7 @@ public static partial class Scenes
         tent.zzz.AddComponent<Billboard>().lockX = true;
         tent.sleepDialogue = new List<string> { "You crawl into the tent.", "Goodnight." };
         tent.noSleepDialogue = new List<string> { "You're not tired yet." };
-        tent.sleepSound = Clip("SleepSound");
+        tent.sleepSound = Asset<AudioClip>("SleepSound");
         CookingPot pot = Thing("CookingPot", null, new Vector3(5, 0.5f, 0)).AddComponent<CookingPot>();
         Box(pot.gameObject, Vector3.one, false);
         pot.gameObject.AddComponent<AudioSource>();
@@ -257,11 +256,11 @@ public static partial class Scenes
             new Merchant.MerchantDialogue { dialogue = new List<string> { "Back again? Good." }, smiling = true },
             new Merchant.MerchantDialogue { dialogue = new List<string> { "The lake is restless tonight." } }
         };
-        trader.merchantMat = Mat("MerchantMaterial");
-        trader.merchantTextures = new Texture[] { Tex("MerchantSmiling"), Tex("MerchantCalm") };
+        trader.merchantMat = Asset<Material>("MerchantMaterial");
+        trader.merchantTextures = new Texture[] { Asset<Texture>("MerchantSmiling"), Asset<Texture>("MerchantCalm") };
         trader.speechBubble = Thing("SpeechBubble", merchant.transform, new Vector3(0, 1.5f, 0));
         trader.speechBubble.AddComponent<Billboard>().lockX = true;
-        trader.openShopSound = Clip("ShopBell");
+        trader.openShopSound = Asset<AudioClip>("ShopBell");
         MerchantSpawn spawn = Thing("MerchantSpawnPoint", null, new Vector3(0, 1, -6)).AddComponent<MerchantSpawn>();
         spawn.merchant = merchant;
         spawn.spawnRenderer = spawn.GetComponent<MeshRenderer>();
@@ -278,15 +277,15 @@ public static partial class Scenes
         Box(cave, new Vector3(10, 4, 10), true);
         cave.AddComponent<CaveMusicTrigger>();
         TimeBasedChangeEnv caveLook = cave.AddComponent<TimeBasedChangeEnv>();
-        caveLook.caveShaftMAT = Mat("CaveShaftMaterial");
+        caveLook.caveShaftMAT = Asset<Material>("CaveShaftMaterial");
         caveLook.caveShaftColor = DayNight(new Color(0.1f, 0.1f, 0.3f), Color.white);
         caveLook.caveLights = new[] { Add<Light>("CaveLight", cave.transform) };
         caveLook.caveLightColor = DayNight(new Color(0.3f, 0.2f, 0.6f), new Color(1, 0.9f, 0.7f));
         gm.musicManager = Add<MusicManager>("MusicManager");
         gm.musicManager.gameObject.AddComponent<AudioSource>();
-        gm.musicManager.dayMusic = Clip("DayMusic");
+        gm.musicManager.dayMusic = Asset<AudioClip>("DayMusic");
         gm.musicManager.dayMusicVol = 0.6f;
-        gm.musicManager.caveMusic = Clip("CaveMusic");
+        gm.musicManager.caveMusic = Asset<AudioClip>("CaveMusic");
         gm.musicManager.caveMusicVol = 0.8f;
         GameObject ambience = Obj("Ambience");
         AudioSource[] ambient = { Add<AudioSource>("LakeSound", ambience.transform), Add<AudioSource>("Crickets", ambience.transform) };
@@ -307,7 +306,7 @@ public static partial class Scenes
         HoleController hole = Add<HoleController>("Hole", null, new Vector3(0, -2, 24));
         hole.holeAnim = hole.gameObject.AddComponent<Animator>();
         hole.holeAudioS = hole.gameObject.AddComponent<AudioSource>();
-        hole.holeSound = Clip("HoleRumble");
+        hole.holeSound = Asset<AudioClip>("HoleRumble");
         hole.rarity = 0.8f;
         GameObject opening = Thing("HoleOpening", hole.transform, Vector3.zero, false);
         Box(opening, new Vector3(4, 4, 4), true);
@@ -326,7 +325,7 @@ public static partial class Scenes
         txt.dialogueTxtAnimatorPlayer = txt.textMesh.gameObject.AddComponent<TextAnimatorPlayer>();
         txt.dialogueTxtAnimatorPlayer.onTextShowed.AddListener(txt.TextShown);
         txt.textNext = Text("DialogueNext", txt.textBox.transform, "(Submit)", 200, -40).gameObject;
-        txt.dialogueAdvanceSound = Clip("DialogueBlip");
+        txt.dialogueAdvanceSound = Asset<AudioClip>("DialogueBlip");
         gm.txtController = txt;
         gm.sleepScreen = Img("SleepScreen", canvas);
         gm.sleepScreen.color = new Color(0, 0, 0, 0);
@@ -348,13 +347,13 @@ public static partial class Scenes
         shop.inventoryBG = Img("ShopBackground", s);
         shop.inventoryBGColor = DayNight(new Color(0.2f, 0.1f, 0.3f), new Color(0.9f, 0.8f, 0.6f));
         shop.buySellColor = Color.gray;
-        Text("Buy", s, "BUY", -60, 120);
-        Text("Sell", s, "SELL", 60, 120);
+        Transform buy = Text("Buy", s, "BUY", -60, 120).transform;
+        Transform sell = Text("Sell", s, "SELL", 60, 120).transform;
         shop.buySellGlow = Img("HeaderGlow", s, -60, 120);
         shop.glow2 = Img("RowGlow", s, 0, 60).gameObject;
         shop.glows = new[] { shop.buySellGlow.transform, shop.glow2.transform };
-        shop.glowPos = new[] { Ui("BuySpot", s, -60, 120), Ui("SellSpot", s, 60, 120), Ui("RowSpot1", s, 0, 60), Ui("RowSpot2", s, 0, 20), Ui("RowSpot3", s, 0, -20) };
-        shop.selectionText = new[] { Text("Row1", s, "", 0, 60), Text("Row2", s, "", 0, 20), Text("Row3", s, "", 0, -20) };
+        shop.selectionText = Rows(s, 0, 60, "Row", "", "", "");
+        shop.glowPos = new[] { buy, sell }.Concat(shop.selectionText.Select(t => t.transform)).ToArray();
         shop.soldSigns = shop.selectionText.Select((t, i) => Text("Sold" + (i + 1), s, "SOLD", 120, t.transform.localPosition.y).gameObject).ToArray();
         shop.walletText = Text("Wallet", s, "", -150, -100);
         shop.costText = Text("Price", s, "", 150, -100);
@@ -382,7 +381,6 @@ public static partial class Scenes
         menu.selectionGlowColor = new[] { Color.yellow, Color.gray };
         menu.selectionGlowImage = Img("SelectionGlow", ui, -150, 0);
         menu.selectionGlow = menu.selectionGlowImage.transform;
-        menu.selectionGlowPos = new Transform[] { Ui("CookSpot", ui, -150, 0), Ui("RowSpot1", ui, 0, 60), Ui("RowSpot2", ui, 0, 20), Ui("RowSpot3", ui, 0, -20) };
         menu.cookSigns = new GameObject[3];
         menu.fishPos = new Transform[3];
         for (int i = 0; i < 3; i++)
@@ -390,6 +388,7 @@ public static partial class Scenes
             menu.cookSigns[i] = Text("Picked" + (i + 1), ui, "PICKED", 120, 60 - 40 * i).gameObject;
             menu.fishPos[i] = Obj("FishSpot" + (i + 1), ui, new Vector3(0, 60 - 40 * i, 0)).transform;
         }
+        menu.selectionGlowPos = new[] { menu.cookText.transform }.Concat(menu.fishPos).ToArray();
         menu.fishModels = new GameObject[3];
         menu.fishNameText = Text("FishName", ui, "", 150, 20);
         menu.fishValueText = Text("FishValue", ui, "", 150, -20);
@@ -498,20 +497,6 @@ public static partial class Scenes
         s.radius = radius;
         s.isTrigger = trigger;
         return s;
-    }
-
-    static Material Mat(string name)
-    {
-        Material m = new Material();
-        m.name = name;
-        return m;
-    }
-
-    static Texture Tex(string name)
-    {
-        Texture t = new Texture();
-        t.name = name;
-        return t;
     }
 
     /// <summary>

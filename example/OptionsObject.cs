@@ -35,27 +35,27 @@ public static partial class Scenes
         }
 
         Transform audio = s.menus[0].transform;
-        s.audioTexts = Rows(audio, -100, "", "Master Volume", "Music Volume", "Ambience Volume", "SFX Volume");
-        s.audioValueTexts = Rows(audio, 100, "AudioValue", "", "", "", "");
+        s.audioTexts = Rows(audio, -100, 80, "", "Master Volume", "Music Volume", "Ambience Volume", "SFX Volume");
+        s.audioValueTexts = Rows(audio, 100, 80, "AudioValue", "", "", "", "");
 
         Transform graphics = s.menus[1].transform;
-        s.graphicsTexts = Rows(graphics, -100, "", "Resolution", "Fullscreen", "Gamma", "Apply");
+        s.graphicsTexts = Rows(graphics, -100, 80, "", "Resolution", "Fullscreen", "Gamma", "Apply");
         s.resolutionText = Text("ResolutionValue", graphics, "", 100, 80);
         s.fullscreenSprite = Img("FullscreenTick", graphics, 100, 40);
-        s.tickSprites = new[] { Sprite("Ticked"), Sprite("Unticked") };
+        s.tickSprites = new[] { Asset<Sprite>("Ticked"), Asset<Sprite>("Unticked") };
 
         Transform controls = s.menus[2].transform;
-        s.controlsText = Rows(controls, 0, "ControlsRow", "", "", "", "", "", "");
+        s.controlsText = Rows(controls, 0, 80, "ControlsRow", "", "", "", "", "", "");
         s.bindImages = new Image[5];
         for (int i = 0; i < 5; i++)
         {
             s.bindImages[i] = Img("BindIcon" + (i + 1), controls, 100, 40 - 40 * i);
         }
-        s.bindSprites = new[] { Sprite("NoBinding"), Sprite("RemoveBinding") };
+        s.bindSprites = new[] { Asset<Sprite>("NoBinding"), Asset<Sprite>("RemoveBinding") };
 
         Transform misc = s.menus[3].transform;
         s.exitGameSprite = Img("ExitGame", misc, 0, 80);
-        s.exitGameSprite.sprite = Sprite("Exit");
+        s.exitGameSprite.sprite = Asset<Sprite>("Exit");
         s.deleteSaveText = Text("DeleteSave", misc, "Delete Save", 0, 40);
 
         s.areYouSure = Ui("AreYouSure", v).gameObject;
@@ -82,15 +82,15 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// A column of texts 40 apart, named after their text, or PREFIX1.. when they start empty.
+    /// A column of texts from y down, 40 apart, named after their text, or PREFIX1.. when they start empty.
     /// </summary>
-    static TextMeshProUGUI[] Rows(Transform parent, float x, string prefix, params string[] texts)
+    static TextMeshProUGUI[] Rows(Transform parent, float x, float y, string prefix, params string[] texts)
     {
         var rows = new TextMeshProUGUI[texts.Length];
         for (int i = 0; i < texts.Length; i++)
         {
             string name = texts[i] == "" ? prefix + (i + 1) : texts[i].Replace(" ", "");
-            rows[i] = Text(name, parent, texts[i], x, 80 - 40 * i);
+            rows[i] = Text(name, parent, texts[i], x, y - 40 * i);
         }
         return rows;
     }

@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The host's part of the game: registers the scene builders, loads the first scene and runs

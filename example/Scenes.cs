@@ -50,11 +50,14 @@ public static partial class Scenes
         return Ui(name, parent, x, y).gameObject.AddComponent<Image>();
     }
 
-    public static AudioClip Clip(string name)
+    /// <summary>
+    /// A blank placeholder asset (clip, sprite, material, texture) of that name.
+    /// </summary>
+    public static T Asset<T>(string name) where T : UnityEngine.Object, new()
     {
-        AudioClip c = new AudioClip();
-        c.name = name;
-        return c;
+        T a = new T();
+        a.name = name;
+        return a;
     }
 
     public static AudioClip[] Clips(string name, int count)
@@ -62,16 +65,9 @@ public static partial class Scenes
         AudioClip[] clips = new AudioClip[count];
         for (int i = 0; i < count; i++)
         {
-            clips[i] = Clip(name + i);
+            clips[i] = Asset<AudioClip>(name + i);
         }
         return clips;
-    }
-
-    public static Sprite Sprite(string name)
-    {
-        Sprite s = new Sprite();
-        s.name = name;
-        return s;
     }
 
     /// <summary>

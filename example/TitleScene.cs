@@ -1,5 +1,5 @@
+using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using UnityEngine.Video;
 
 public static partial class Scenes
@@ -37,12 +37,7 @@ public static partial class Scenes
 
         TitleController title = Add<TitleController>("Title", c);
         title.titleVisuals = Ui("TitleVisuals", title.transform).gameObject;
-        string[] options = { "Start", "Options", "Quit" };
-        title.selectionText = new RectTransform[3];
-        for (int i = 0; i < 3; i++)
-        {
-            title.selectionText[i] = (RectTransform)Text(options[i], title.titleVisuals.transform, options[i], 0, -40 * i).transform;
-        }
+        title.selectionText = Rows(title.titleVisuals.transform, 0, 0, "", "Start", "Options", "Quit").Select(t => (RectTransform)t.transform).ToArray();
         title.selectionTextOGPos = new Vector3[3];
         title.selectionTextPos = new[] { 20f, 20f, 20f };
         title.arrowPos = new[] { 0f, -40f, -80f };

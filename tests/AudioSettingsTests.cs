@@ -10,7 +10,7 @@ public class AudioSettingsTests : GameTest
     public void MusicVolumeIsShownAppliedAndKept()
     {
         Start();
-        Do(IntroTests.ToOptions);
+        Do(ToOptions);
         Do("press DownArrow", "press DownArrow", "hold LeftArrow 1");
         Options opt = Options.Instance;
         Assert.InRange(opt.musicVolume, 0.65f, 0.75f);

@@ -11,7 +11,7 @@ public class ControlsTests : GameTest
     public void BindingIsRemovedAddedAndKept()
     {
         Start();
-        Do(IntroTests.ToOptions);
+        Do(ToOptions);
         Do("press RightArrow", "press RightArrow", "press DownArrow", "press LeftArrow");
         Assert.Contains("ControlsRow1: Pause", Host.Show());
         Assert.Contains("ControlsRow2: Escape", Host.Show());

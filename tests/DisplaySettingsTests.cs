@@ -10,7 +10,7 @@ public class DisplaySettingsTests : GameTest
     public void PicksAreAppliedAndSaved()
     {
         Start();
-        Do(IntroTests.ToOptions);
+        Do(ToOptions);
         Do("press RightArrow", "press DownArrow", "press LeftArrow", "press LeftArrow");
         Options opt = Options.Instance;
         Assert.Equal(0, opt.currentResolution);

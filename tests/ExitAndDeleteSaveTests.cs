@@ -11,7 +11,7 @@ public class ExitAndDeleteSaveTests : GameTest
     {
         ES3.Save("money", 5);
         Start();
-        Do(IntroTests.ToOptions);
+        Do(ToOptions);
         Do("press LeftArrow", "press DownArrow", "press DownArrow", "press Return", "wait 0.2");
         Assert.Contains("Are you sure?", Host.Show());
         Do("press Return");

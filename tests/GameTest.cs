@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -17,6 +20,12 @@ public abstract class GameTest : IDisposable
     /// </summary>
     protected readonly StringWriter output = new StringWriter();
 
+    /// <summary>
+    /// Return through the intro's five screens to the title menu; ToOptions then opens Options.
+    /// </summary>
+    protected static readonly string[] ToTitle = Enumerable.Repeat("press Return", 5).ToArray();
+    protected static readonly string[] ToOptions = ToTitle.Concat(new[] { "press DownArrow", "press Return" }).ToArray();
+
     protected GameTest()
     {
         Console.SetOut(output);
@@ -33,6 +42,14 @@ public abstract class GameTest : IDisposable
         Host.Start(scene);
     }
 
+    /// <summary>
+    /// The text the active object of that name shows.
+    /// </summary>
+    protected static string Shown(string name)
+    {
+        return Host.FindActive(name).GetComponent<TMP_Text>().text;
+    }
+
     protected void Do(params string[] commands)
     {
         foreach (string c in commands)
@@ -46,5 +63,30 @@ public abstract class GameTest : IDisposable
         Engine.Reset();
         Directory.Delete(saveFolder, true);
         Assert.DoesNotContain("Exception", output.ToString());
+    }
+}
+
+/// <summary>
+/// A lake save file written before the start, with every key GameManager.LoadGame reads.
+/// </summary>
+public static class LakeSave
+{
+    public static void Write(float wallet = 0, bool merchantMet = false, string[] held = null, string[] caught = null,
+        string[] lures = null, string[] rods = null, float luck = 0)
+    {
+        ES3.Save("acquiredLures", new List<string>(lures ?? new[] { "Smile Ball" }));
+        ES3.Save("acquiredRods", new List<string>(rods ?? new[] { "Ol' Reliable" }));
+        ES3.Save("merchantArrived", true);
+        ES3.Save("merchantMet", merchantMet);
+        ES3.Save("wallet", wallet);
+        ES3.Save("currentLure", "Smile Ball");
+        ES3.Save("maxDepth", 3f);
+        ES3.Save("attractiveness", 1f);
+        ES3.Save("weight", 1f);
+        ES3.Save("currentRod", "Ol' Reliable");
+        ES3.Save("maxDistance", 25f);
+        ES3.Save("luckBonus", luck);
+        ES3.Save("heldFish", new List<string>(held ?? new string[0]));
+        ES3.Save("caughtFish", new List<string>(caught ?? new string[0]));
     }
 }

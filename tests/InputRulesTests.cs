@@ -1,5 +1,4 @@
 using System.Linq;
-using InControl;
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,3 @@
-using System.Linq;
 using Xunit;
 
 /// <summary>
@@ -6,9 +5,6 @@ using Xunit;
 /// </summary>
 public class IntroTests : GameTest
 {
-    public static readonly string[] ToTitle = Enumerable.Repeat("press Return", 5).ToArray();
-    public static readonly string[] ToOptions = ToTitle.Concat(new[] { "press DownArrow", "press Return" }).ToArray();
-
     [Fact]
     public void IntroStepsThroughItsScreensToTheTitle()
     {

@@ -1,4 +1,3 @@
-using TMPro;
 using Xunit;
 
 public class InventoryTests : GameTest
@@ -10,7 +9,7 @@ public class InventoryTests : GameTest
         Start("LakeOphelia");
         GameManager gm = GameManager.Instance;
         Do("press Tab", "wait 0.5", "point FrogPopper");
-        Assert.Contains("Frog Popper", Host.FindActive("Info").GetComponent<TMP_Text>().text);
+        Assert.Contains("Frog Popper", Shown("Info"));
         Do("press Return");
         Assert.Equal("Frog Popper", gm.currentLure);
         Assert.Equal(1.5f, gm.maxDepth);
@@ -26,11 +25,10 @@ public class InventoryTests : GameTest
         Host.FindActive("RodEquipped");
 
         Do("point Fishpedia_InteractionTrigger", "press Return", "wait 1");
-        TMP_Text name = Host.FindActive("FishName").GetComponent<TMP_Text>();
-        Assert.Equal("????", name.text);
+        Assert.Equal("????", Shown("FishName"));
         Do("press D");
-        Assert.Equal("Perch", name.text);
-        Assert.Equal("2/9", Host.FindActive("FishPage").GetComponent<TMP_Text>().text);
+        Assert.Equal("Perch", Shown("FishName"));
+        Assert.Equal("2/9", Shown("FishPage"));
 
         Do("press Backspace", "wait 0.6", "press Tab", "wait 0.3");
         Assert.False(gm.inventory.activeSelf);

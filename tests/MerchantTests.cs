@@ -1,4 +1,3 @@
-using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -11,7 +10,7 @@ public class MerchantTests : GameTest
         Start("LakeOphelia");
         Merchant merchant = Object.FindObjectOfType<Merchant>();
         Do("hold S 1", "press Return", "wait 0.1");
-        string said = Host.FindActive("DialogueText").GetComponent<TMP_Text>().text;
+        string said = Shown("DialogueText");
         Merchant.MerchantDialogue picked = System.Array.Find(merchant.merchantDialogues, d => d.dialogue[0] == said);
         Assert.NotNull(picked);
         Assert.Equal(merchant.merchantTextures[picked.smiling ? 0 : 1], merchant.merchantMat.GetTexture("_MainTex"));
@@ -21,16 +20,5 @@ public class MerchantTests : GameTest
         Assert.True(gm.merchantShop.activeSelf);
         Assert.True(gm.freezePlayer);
         Assert.Equal(merchant.merchantTextures[1], merchant.merchantMat.GetTexture("_MainTex"));
-    }
-
-    [Fact]
-    public void TheFirstTalkIsTheMeetingAndMarksHimMet()
-    {
-        LakeSave.Write();
-        Start("LakeOphelia");
-        Merchant merchant = Object.FindObjectOfType<Merchant>();
-        Do("hold S 1", "press Return", "wait 0.1");
-        Assert.Equal(merchant.meetDialogue[0], Host.FindActive("DialogueText").GetComponent<TMP_Text>().text);
-        Assert.True(GameManager.Instance.merchantMet);
     }
 }

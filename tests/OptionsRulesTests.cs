@@ -10,7 +10,7 @@ public class OptionsRulesTests : GameTest
     public void VolumeStaysWithinZeroAndOne()
     {
         Start();
-        Do(IntroTests.ToOptions);
+        Do(ToOptions);
         Do("press DownArrow", "hold LeftArrow 4");
         Assert.Equal(0f, Options.Instance.masterVolume);
         Assert.Contains("AudioValue1: 0", Host.Show());
@@ -34,7 +34,7 @@ public class OptionsRulesTests : GameTest
     public void OptionsAreNotWrittenIntoTheGameSave()
     {
         Start();
-        Do(IntroTests.ToOptions);
+        Do(ToOptions);
         Do("press Escape");
         Assert.True(ES3.FileExists("Options.es3"));
         Assert.False(ES3.FileExists());

@@ -1,14 +1,8 @@
 using System.Collections.Generic;
-using TMPro;
 using Xunit;
 
 public class ShopTests : GameTest
 {
-    static string Shown(string name)
-    {
-        return Host.FindActive(name).GetComponent<TMP_Text>().text;
-    }
-
     [Fact]
     public void BuyingTakesMoneyUnlessPoorOrOwnedSellingPaysAndClosingSaves()
     {

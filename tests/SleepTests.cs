@@ -1,4 +1,3 @@
-using TMPro;
 using Xunit;
 
 public class SleepTests : GameTest
@@ -11,8 +10,7 @@ public class SleepTests : GameTest
         GameManager gm = GameManager.Instance;
         gm.currentTime = 15 * 3600;
         Do("hold A 1", "press Return", "wait 0.1");
-        TMP_Text line = Host.FindActive("DialogueText").GetComponent<TMP_Text>();
-        Assert.Equal("You're not tired yet.", line.text);
+        Assert.Equal("You're not tired yet.", Shown("DialogueText"));
         Assert.True(gm.pauseClock);
         Do("press Return", "wait 0.2");
         Assert.False(gm.pauseClock);
@@ -20,7 +18,7 @@ public class SleepTests : GameTest
 
         gm.currentTime = 22 * 3600;
         Do("wait 0.1", "press Return", "wait 0.1");
-        Assert.Equal("You crawl into the tent.", line.text);
+        Assert.Equal("You crawl into the tent.", Shown("DialogueText"));
         Do("press Return", "wait 0.1", "press Return", "wait 0.1", "press Return", "wait 1");
         Host.FindActive("SleepScreen");
         Assert.Equal(0, gm.luckBonus);

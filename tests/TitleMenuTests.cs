@@ -11,7 +11,7 @@ public class TitleMenuTests : GameTest
     public void MenuOpensOptionsThenStartsTheLake()
     {
         Start();
-        Do(IntroTests.ToTitle);
+        Do(ToTitle);
         TitleController title = Object.FindObjectOfType<TitleController>();
         Do("press DownArrow", "press DownArrow", "press DownArrow");
         Assert.Equal(2, title.currentSelection);
@@ -31,7 +31,7 @@ public class TitleMenuTests : GameTest
     public void QuitEndsTheGame()
     {
         Start();
-        Do(IntroTests.ToTitle);
+        Do(ToTitle);
         Do("press DownArrow", "press DownArrow", "press Return");
         Assert.True(Engine.QuitRequested);
     }

@@ -201,7 +201,7 @@ public class Options : MonoBehaviour
         sfxVolume = ES3.Load<float>("sfxVolume", optionsFile);
         gamma = ES3.Load<float>("gamma", optionsFile);
         fullScreen = ES3.Load<bool>("fullScreen", optionsFile);
-        currentResolution = Mathf.Clamp(ES3.Load<int>("currentResolution", optionsFile), 0, resolutions.Count - 1);
+        currentResolution = ES3.Load<int>("currentResolution", optionsFile);
         characterActions.Load(ES3.Load<string>("bindings", optionsFile));
         achievements = ES3.Load<List<string>>("achievements", optionsFile);
     }

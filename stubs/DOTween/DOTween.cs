@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 namespace DG.Tweening
 {
-    public class Tween
+    public class Tweener
     {
         internal object target;
         internal float duration;
@@ -17,34 +17,29 @@ namespace DG.Tweening
         internal Action<float> apply;
     }
 
-    public class Tweener : Tween
-    {
-    }
-
     public static class DOTween
     {
-        static List<Tween> tweens = new List<Tween>();
+        static List<Tweener> tweens = new List<Tweener>();
         static TweenUpdater updater;
 
         static DOTween()
         {
             Engine.Resetting += () =>
             {
-                tweens = new List<Tween>();
+                tweens = new List<Tweener>();
                 updater = null;
             };
         }
 
         public static Tweener To(Func<float> getter, Action<float> setter, float endValue, float duration)
         {
-            float from = 0;
-            return Add(getter.Target, duration, () => from = getter(), t => setter(Mathf.Lerp(from, endValue, t)));
+            return Add(getter.Target, duration, getter, setter, endValue, Mathf.Lerp);
         }
 
         public static int Kill(object target)
         {
             int count = 0;
-            foreach (Tween tween in tweens)
+            foreach (Tweener tween in tweens)
             {
                 if (!tween.killed && Equals(tween.target, target))
                 {
@@ -52,7 +47,6 @@ namespace DG.Tweening
                     count++;
                 }
             }
-            tweens.RemoveAll(t => t.killed);
             return count;
         }
 
@@ -61,7 +55,8 @@ namespace DG.Tweening
             return tweens.Exists(t => !t.killed && Equals(t.target, target));
         }
 
-        internal static Tweener Add(object target, float duration, Action start, Action<float> apply)
+        // A tween from the value the getter gives when it starts to endValue, eased OutQuad.
+        internal static Tweener Add<T>(object target, float duration, Func<T> getter, Action<T> setter, T endValue, Func<T, T, float, T> lerp)
         {
             if (updater == null)
             {
@@ -69,15 +64,21 @@ namespace DG.Tweening
                 UnityEngine.Object.DontDestroyOnLoad(go);
                 updater = go.AddComponent<TweenUpdater>();
             }
-            Tweener tween = new Tweener { target = target, duration = duration, start = start, apply = apply };
+            T from = default;
+            Tweener tween = new Tweener { target = target, duration = duration };
+            tween.start = () => from = getter();
+            tween.apply = t => setter(lerp(from, endValue, t));
             tweens.Add(tween);
             return tween;
         }
 
+        // Tweens made meanwhile start next frame; killed ones are dropped at the end.
         internal static void Update(float deltaTime)
         {
-            foreach (Tween tween in tweens.ToArray())
+            int count = tweens.Count;
+            for (int i = 0; i < count; i++)
             {
+                Tweener tween = tweens[i];
                 if (tween.killed)
                 {
                     continue;
@@ -116,38 +117,32 @@ namespace DG.Tweening
     {
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {
-            Vector3 from = Vector3.zero;
-            return DOTween.Add(target, duration, () => from = target.localScale, t => target.localScale = Vector3.Lerp(from, endValue, t));
+            return DOTween.Add(target, duration, () => target.localScale, v => target.localScale = v, endValue, Vector3.Lerp);
         }
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
-            Vector3 from = Vector3.zero;
-            return DOTween.Add(target, duration, () => from = target.position, t => target.position = Vector3.Lerp(from, endValue, t));
+            return DOTween.Add(target, duration, () => target.position, v => target.position = v, endValue, Vector3.Lerp);
         }
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
         {
-            Vector3 from = Vector3.zero;
-            return DOTween.Add(target, duration, () => from = target.localPosition, t => target.localPosition = Vector3.Lerp(from, endValue, t));
+            return DOTween.Add(target, duration, () => target.localPosition, v => target.localPosition = v, endValue, Vector3.Lerp);
         }
 
         public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration)
         {
-            Quaternion from = Quaternion.identity;
-            Quaternion to = Quaternion.Euler(endValue);
-            return DOTween.Add(target, duration, () => from = target.localRotation, t => target.localRotation = Quaternion.Slerp(from, to, t));
+            return DOTween.Add(target, duration, () => target.localRotation, v => target.localRotation = v, Quaternion.Euler(endValue), Quaternion.Slerp);
         }
 
         public static Tweener DOFade(this Image target, float endValue, float duration)
         {
-            float from = 0;
-            return DOTween.Add(target, duration, () => from = target.color.a, t =>
+            return DOTween.Add(target, duration, () => target.color.a, a =>
             {
                 Color c = target.color;
-                c.a = Mathf.Lerp(from, endValue, t);
+                c.a = a;
                 target.color = c;
-            });
+            }, endValue, Mathf.Lerp);
         }
 
         public static bool IsTweening(this Component target)

@@ -5,15 +5,8 @@ namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        private Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        private Dictionary<string, float> floats = new Dictionary<string, float>();
-
-        // A copy made by Instantiate gets parameters of its own.
-        private void Awake()
-        {
-            bools = new Dictionary<string, bool>(bools);
-            floats = new Dictionary<string, float>(floats);
-        }
+        private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
         public void SetBool(string name, bool value) => bools[name] = value;
         public void SetTrigger(string name) => bools[name] = true;

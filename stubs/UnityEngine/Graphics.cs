@@ -16,17 +16,6 @@ namespace UnityEngine
         private readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         private readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
-        public Material()
-        {
-        }
-
-        public Material(Material source)
-        {
-            name = source.name;
-            colors = new Dictionary<string, Color>(source.colors);
-            textures = new Dictionary<string, Texture>(source.textures);
-        }
-
         public void SetColor(string name, Color value) => colors[name] = value;
         public void SetTexture(string name, Texture value) => textures[name] = value;
         public Texture GetTexture(string name) => textures.TryGetValue(name, out Texture t) ? t : null;
@@ -34,39 +23,14 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        private bool ownsMaterial;
-
         public bool enabled = true;
-        public Material[] sharedMaterials = new Material[1];
+        public Material sharedMaterial;
 
         public bool isVisible => false;
 
-        public Material sharedMaterial
-        {
-            get => sharedMaterials.Length > 0 ? sharedMaterials[0] : null;
-            set
-            {
-                if (sharedMaterials.Length == 0)
-                {
-                    sharedMaterials = new Material[1];
-                }
-                sharedMaterials[0] = value;
-                ownsMaterial = false;
-            }
-        }
-
+        // Only ever assigned here; reading it would, in Unity, give the renderer a copy of its own.
         public Material material
         {
-            get
-            {
-                Material shared = sharedMaterial;
-                if (!ownsMaterial && shared != null)
-                {
-                    sharedMaterial = new Material(shared) { name = shared.name + " (Instance)" };
-                    ownsMaterial = true;
-                }
-                return sharedMaterial;
-            }
             set => sharedMaterial = value;
         }
     }

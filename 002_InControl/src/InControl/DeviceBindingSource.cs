@@ -37,7 +37,7 @@ namespace InControl
         internal override float GetValue(bool previousFrame)
         {
             float value = 0f;
-            foreach (InputDevice device in InputManager.Devices)
+            foreach (InputDevice device in InputManager.devices)
             {
                 value = Math.Max(value, device.GetValue(Control, previousFrame));
             }

@@ -1,12 +1,11 @@
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using UnityEngine;
 
 namespace InControl
 {
     public static class InputManager
     {
-        static readonly List<InputDevice> devices = new List<InputDevice>();
+        internal static readonly List<InputDevice> devices = new List<InputDevice>();
         static InputDevice activeDevice;
         static int mouseFrame = -1;
         static float mouseX, mouseY, mouseXBefore, mouseYBefore;
@@ -20,8 +19,6 @@ namespace InControl
                 mouseFrame = -1;
             };
         }
-
-        public static ReadOnlyCollection<InputDevice> Devices { get; } = devices.AsReadOnly();
 
         // The last attached device whose control was used.
         public static InputDevice ActiveDevice => activeDevice ?? InputDevice.Null;

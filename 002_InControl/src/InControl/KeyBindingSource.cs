@@ -5,11 +5,14 @@ namespace InControl
 {
     public class KeyBindingSource : BindingSource
     {
+        readonly KeyCode code;
+
         public Key Control { get; }
 
         public KeyBindingSource(Key control)
         {
             Control = control;
+            code = Enum.Parse<KeyCode>(control.ToString());
         }
 
         public override string Name => Words(Control.ToString());
@@ -17,7 +20,7 @@ namespace InControl
 
         internal override float GetValue(bool previousFrame)
         {
-            return Enum.TryParse(Control.ToString(), out KeyCode code) && InputManager.IsHeld(code, previousFrame) ? 1f : 0f;
+            return InputManager.IsHeld(code, previousFrame) ? 1f : 0f;
         }
     }
 }

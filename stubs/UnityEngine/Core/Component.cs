@@ -47,12 +47,11 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        internal bool isEnabled = true;
         internal bool awoken, isOn, started;
 
         public bool isActiveAndEnabled
         {
-            get { return isEnabled && !(owner is null) && owner.activeInHierarchy; }
+            get { return owner.activeInHierarchy; }
         }
     }
 

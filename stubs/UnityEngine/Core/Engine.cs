@@ -19,6 +19,7 @@ namespace UnityEngine
             "OnTriggerEnter", "OnTriggerStay", "OnTriggerExit"
         };
         static readonly Dictionary<Type, MethodInfo[]> messageCache = new Dictionary<Type, MethodInfo[]>();
+        static readonly List<Behaviour> pass = new List<Behaviour>();
         internal const int Awake = 0, OnEnable = 1, Start = 2, FixedUpdate = 3, Update = 4, LateUpdate = 5,
             OnDisable = 6, OnDestroy = 7, OnTriggerEnter = 8, OnTriggerStay = 9, OnTriggerExit = 10;
         internal static int hold;
@@ -179,7 +180,7 @@ namespace UnityEngine
 
         internal static void Refresh(Component c)
         {
-            if (hold > 0 || !(c is Behaviour b) || b.destroyed || b.owner is null)
+            if (hold > 0 || !(c is Behaviour b) || b.destroyed)
             {
                 return;
             }
@@ -189,19 +190,16 @@ namespace UnityEngine
                 b.awoken = true;
                 Send(b, Awake);
             }
-            if (!b.isOn && b.isEnabled && b.awoken && go.activeInHierarchy && !b.destroyed)
+            if (!b.isOn && b.awoken && go.activeInHierarchy)
             {
                 b.isOn = true;
                 Send(b, OnEnable);
             }
-            if (b.isOn && !(b.isEnabled && go.activeInHierarchy))
+            if (b.isOn && !go.activeInHierarchy)
             {
                 b.isOn = false;
                 Send(b, OnDisable);
-                if (!go.activeInHierarchy && b is MonoBehaviour m)
-                {
-                    m.StopAllCoroutines();
-                }
+                (b as MonoBehaviour)?.StopAllCoroutines();
             }
         }
 
@@ -279,11 +277,14 @@ namespace UnityEngine
             }
         }
 
+        // Nothing leaves components or coroutines during a pass (destroys wait for the frame's end), so a pass
+        // walks a list up to its starting count and what is added meanwhile waits for the next pass.
         static void RunStarts()
         {
-            foreach (Component c in components.ToArray())
+            int count = components.Count;
+            for (int i = 0; i < count; i++)
             {
-                if (c is Behaviour b && b.isOn && !b.started && !b.destroyed && !Dying(b))
+                if (components[i] is Behaviour b && b.isOn && !b.started && !b.destroyed && !Dying(b))
                 {
                     b.started = true;
                     Send(b, Start);
@@ -306,9 +307,17 @@ namespace UnityEngine
         static void Broadcast(int message)
         {
             // As in Unity, a behaviour enabled during this pass gets the message from the next one.
-            foreach (Component c in components.FindAll(x => x is Behaviour on && on.isOn))
+            pass.Clear();
+            foreach (Component c in components)
             {
-                if (c is Behaviour b && b.isOn && b.started && !b.destroyed)
+                if (c is Behaviour on && on.isOn)
+                {
+                    pass.Add(on);
+                }
+            }
+            foreach (Behaviour b in pass)
+            {
+                if (b.isOn && b.started && !b.destroyed)
                 {
                     Send(b, message);
                 }
@@ -318,11 +327,12 @@ namespace UnityEngine
         static void RunCoroutines(bool endOfFrame)
         {
             coroutines.RemoveAll(c => c.done);
-            foreach (Coroutine c in coroutines.ToArray())
+            int count = coroutines.Count;
+            for (int i = 0; i < count; i++)
             {
-                if (c.Ready(endOfFrame))
+                if (coroutines[i].Ready(endOfFrame))
                 {
-                    c.Step();
+                    coroutines[i].Step();
                 }
             }
         }
@@ -333,9 +343,10 @@ namespace UnityEngine
             {
                 return;
             }
-            foreach (Component c in go.components.ToArray())
+            int count = go.components.Count;
+            for (int i = 0; i < count; i++)
             {
-                if (c is Behaviour b && b.awoken && !b.destroyed)
+                if (go.components[i] is Behaviour b && b.awoken && !b.destroyed)
                 {
                     Send(b, message, arg);
                 }
@@ -353,9 +364,24 @@ namespace UnityEngine
                 }
                 messageCache[b.GetType()] = methods;
             }
-            if (methods[message] != null)
+            MethodInfo m = methods[message];
+            if (m == null)
             {
-                Invoke(b, methods[message], arg);
+                return;
+            }
+            object result;
+            try
+            {
+                result = m.Invoke(b, message >= OnTriggerEnter ? new[] { arg } : null);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException);
+                return;
+            }
+            if (result is IEnumerator routine && b is MonoBehaviour mb)
+            {
+                mb.StartCoroutine(routine);
             }
         }
 
@@ -372,24 +398,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        static void Invoke(Behaviour b, MethodInfo m, object arg)
-        {
-            object result;
-            try
-            {
-                result = m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg });
-            }
-            catch (TargetInvocationException e)
-            {
-                Debug.LogException(e.InnerException);
-                return;
-            }
-            if (result is IEnumerator routine && b is MonoBehaviour mb)
-            {
-                mb.StartCoroutine(routine);
-            }
         }
     }
 }

@@ -160,19 +160,13 @@ namespace UnityEngine
             return go;
         }
 
+        // The engine's own classes: their fields are bookkeeping, not copied (CopyTree sets a Transform's).
+        static readonly Type[] engineTypes = { typeof(Transform), typeof(MonoBehaviour), typeof(Behaviour), typeof(Component), typeof(Object) };
+
         static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
         {
-            for (Type t = from.GetType(); t != typeof(Object) && t != typeof(Component); t = t.BaseType)
+            for (Type t = from.GetType(); Array.IndexOf(engineTypes, t) < 0; t = t.BaseType)
             {
-                if (t == typeof(Transform) || t == typeof(MonoBehaviour))
-                {
-                    continue;
-                }
-                if (t == typeof(Behaviour))
-                {
-                    ((Behaviour)to).isEnabled = ((Behaviour)from).isEnabled;
-                    continue;
-                }
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     f.SetValue(to, Remap(f.GetValue(from), map));
@@ -201,6 +195,15 @@ namespace UnityEngine
                 foreach (object item in list)
                 {
                     copy.Add(Remap(item, map));
+                }
+                return copy;
+            }
+            if (value is IDictionary dictionary)
+            {
+                var copy = (IDictionary)Activator.CreateInstance(value.GetType());
+                foreach (DictionaryEntry entry in dictionary)
+                {
+                    copy[Remap(entry.Key, map)] = Remap(entry.Value, map);
                 }
                 return copy;
             }

@@ -4,19 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum QueryTriggerInteraction
-    {
-        UseGlobal,
-        Collide
-    }
-
-    public enum ForceMode
-    {
-        Force = 0,
-        Impulse = 1,
-        Acceleration = 5
-    }
-
     public struct LayerMask
     {
         public int value;
@@ -182,40 +169,26 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1;
         public float drag;
         public bool useGravity = true;
         public bool isKinematic;
-        Vector3 acceleration, velocityChange;
+        Vector3 force;
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        // A force for the next fixed step, on a mass of 1.
+        public void AddForce(Vector3 force)
         {
-            switch (mode)
-            {
-                case ForceMode.Force:
-                    acceleration += force / mass;
-                    break;
-                case ForceMode.Acceleration:
-                    acceleration += force;
-                    break;
-                case ForceMode.Impulse:
-                    velocityChange += force / mass;
-                    break;
-                default:
-                    velocityChange += force;
-                    break;
-            }
+            this.force += force;
         }
 
         internal void Integrate(float dt)
         {
             if (!isKinematic)
             {
-                velocity += acceleration * dt + velocityChange + (useGravity ? Physics.gravity * dt : Vector3.zero);
+                velocity += force * dt + (useGravity ? Physics.gravity * dt : Vector3.zero);
                 velocity *= Math.Max(0, 1 - drag * dt);
                 transform.position += velocity * dt;
             }
-            acceleration = velocityChange = Vector3.zero;
+            force = Vector3.zero;
         }
     }
 
@@ -223,34 +196,35 @@ namespace UnityEngine
     {
         public const int DefaultRaycastLayers = ~(1 << 2);
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-        public static bool queriesHitTriggers = true;
+        static readonly List<Collider> live = new List<Collider>();
         static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
+        static HashSet<(Collider, Collider)> current = new HashSet<(Collider, Collider)>();
 
+        // Queries hit triggers, as with Unity's default settings.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity,
-            int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+            int layerMask = DefaultRaycastLayers)
         {
-            return Cast(origin, 0, direction, out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
+            return Cast(origin, 0, direction, out hitInfo, maxDistance, layerMask);
         }
 
         public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity,
-            int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+            int layerMask = DefaultRaycastLayers)
         {
-            return Cast(origin, radius, direction, out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
+            return Cast(origin, radius, direction, out hitInfo, maxDistance, layerMask);
         }
 
-        static bool Cast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask, QueryTriggerInteraction query)
+        static bool Cast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask)
         {
             hit = default;
             hit.distance = float.PositiveInfinity;
             Vector3 dir = direction.normalized;
-            bool triggers = query == QueryTriggerInteraction.Collide || query == QueryTriggerInteraction.UseGlobal && queriesHitTriggers;
             if (dir.sqrMagnitude == 0)
             {
                 return false;
             }
             foreach (Component c in Engine.components)
             {
-                if (c is Collider col && col.Live && (layerMask & (1 << col.gameObject.layer)) != 0 && (triggers || !col.isTrigger)
+                if (c is Collider col && col.Live && (layerMask & (1 << col.gameObject.layer)) != 0
                     && col.Cast(origin, dir, radius, out float d, out Vector3 n) && d <= maxDistance && d < hit.distance)
                 {
                     hit.collider = col;
@@ -264,8 +238,8 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            var colliders = new List<Collider>();
-            foreach (Component c in Engine.components.ToArray())
+            live.Clear();
+            foreach (Component c in Engine.components)
             {
                 if (c is Rigidbody rb && !rb.destroyed && rb.gameObject.activeInHierarchy)
                 {
@@ -273,15 +247,15 @@ namespace UnityEngine
                 }
                 else if (c is Collider col && col.Live)
                 {
-                    colliders.Add(col);
+                    live.Add(col);
                 }
             }
-            var current = new HashSet<(Collider, Collider)>();
-            for (int i = 0; i < colliders.Count; i++)
+            current.Clear();
+            for (int i = 0; i < live.Count; i++)
             {
-                for (int j = i + 1; j < colliders.Count; j++)
+                for (int j = i + 1; j < live.Count; j++)
                 {
-                    Collider a = colliders[i], b = colliders[j];
+                    Collider a = live[i], b = live[j];
                     if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && Overlap(a, b))
                     {
                         Rigidbody ra = a.attachedRigidbody;
@@ -303,7 +277,7 @@ namespace UnityEngine
                     Notify(pair, Engine.OnTriggerExit);
                 }
             }
-            contacts = current;
+            (contacts, current) = (current, contacts);
         }
 
         static void Notify((Collider a, Collider b) pair, int message)
@@ -341,7 +315,6 @@ namespace UnityEngine
         {
             contacts.Clear();
             gravity = new Vector3(0, -9.81f, 0);
-            queriesHitTriggers = true;
         }
     }
 }

@@ -3,11 +3,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space
-    {
-        Self
-    }
-
     public class Transform : Component
     {
         internal Transform parentTransform;
@@ -102,16 +97,9 @@ namespace UnityEngine
             return new Vector3(p.x / localScale.x, p.y / localScale.y, p.z / localScale.z);
         }
 
-        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
+        public void Rotate(Vector3 eulers)
         {
-            if (relativeTo == Space.Self)
-            {
-                localRotation = localRotation * Quaternion.Euler(eulers);
-            }
-            else
-            {
-                rotation = Quaternion.Euler(eulers) * rotation;
-            }
+            localRotation = localRotation * Quaternion.Euler(eulers);
         }
 
         public void LookAt(Vector3 worldPosition)

@@ -27,7 +27,7 @@ namespace UnityEngine.Rendering
             return false;
         }
 
-        public T Add<T>(bool overrides = false) where T : VolumeComponent
+        public T Add<T>() where T : VolumeComponent
         {
             if (TryGet(out T _))
             {
@@ -43,38 +43,26 @@ namespace UnityEngine.Rendering
     {
     }
 
-    public abstract class VolumeParameter
+    public class VolumeParameter<T>
     {
-        public bool overrideState;
-    }
-
-    public class VolumeParameter<T> : VolumeParameter
-    {
-        protected T m_Value;
-
-        public VolumeParameter(T value = default, bool overrideState = false)
+        public VolumeParameter(T value)
         {
-            m_Value = value;
-            this.overrideState = overrideState;
+            this.value = value;
         }
 
-        public virtual T value
-        {
-            get => m_Value;
-            set => m_Value = value;
-        }
+        public T value { get; set; }
     }
 
     public class ColorParameter : VolumeParameter<Color>
     {
-        public ColorParameter(Color value, bool overrideState = false) : base(value, overrideState)
+        public ColorParameter(Color value) : base(value)
         {
         }
     }
 
     public class FloatParameter : VolumeParameter<float>
     {
-        public FloatParameter(float value, bool overrideState = false) : base(value, overrideState)
+        public FloatParameter(float value) : base(value)
         {
         }
     }

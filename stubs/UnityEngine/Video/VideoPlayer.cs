@@ -8,43 +8,23 @@ namespace UnityEngine.Video
 
     public class VideoPlayer : Behaviour
     {
-        private double ownLength;
+        private double time;
 
         public VideoClip clip;
         public bool isLooping;
-        public double time;
 
         public bool isPrepared { get; private set; }
         public bool isPlaying { get; private set; }
 
-        public double length
-        {
-            get => ownLength > 0 || clip == null ? ownLength : clip.length;
-            set => ownLength = value;
-        }
-
-        public void Play()
-        {
-            isPrepared = true;
-            isPlaying = true;
-        }
-
-        public void Stop()
-        {
-            isPlaying = false;
-            time = 0;
-        }
-
         private void OnEnable()
         {
             time = 0;
-            Play();
+            isPrepared = isPlaying = true;
         }
 
         private void OnDisable()
         {
-            Stop();
-            isPrepared = false;
+            isPrepared = isPlaying = false;
         }
 
         private void Update()
@@ -53,6 +33,7 @@ namespace UnityEngine.Video
             {
                 return;
             }
+            double length = clip == null ? 0 : clip.length;
             time += Time.unscaledDeltaTime;
             if (time >= length)
             {
@@ -63,7 +44,6 @@ namespace UnityEngine.Video
                 else
                 {
                     isPlaying = false;
-                    time = length;
                 }
             }
         }
