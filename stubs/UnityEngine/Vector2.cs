@@ -1,4 +1,4 @@
-// Part of a plain stand-in for the Unity engine: a 2D vector with real maths.
+// Part of a plain stand-in for the Unity engine: a 2D vector.
 namespace UnityEngine
 {
     public struct Vector2
