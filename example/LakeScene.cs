@@ -206,8 +206,7 @@ public static partial class Scenes
             fish.caughtDialogue = new List<string> { data.FishDesc, "It is worth $" + data.Value + "." };
         }
         Boids boids = Add<Boids>("FishSchool");
-        boids.prefab = Obj("SchoolFish");
-        boids.prefab.SetActive(false);
+        boids.prefab = Thing("SchoolFish", null, new Vector3(0, -3, 24));
         boids.overridePosition = Obj("SchoolCentre", null, new Vector3(0, -3, 24)).transform;
         boids.initBoids = 20;
         boids.speed = 0.03f;
@@ -264,7 +263,6 @@ public static partial class Scenes
         MerchantSpawn spawn = Thing("MerchantSpawnPoint", null, new Vector3(0, 1, -6)).AddComponent<MerchantSpawn>();
         spawn.merchant = merchant;
         spawn.spawnRenderer = spawn.GetComponent<MeshRenderer>();
-        spawn.spawnRenderer.enabled = false;
         CampVisuals camp = Add<CampVisuals>("Camp", null, new Vector3(0, 0.3f, -3));
         camp.audioS = Add<AudioSource>("CampfireSound", camp.transform);
         camp.audioS.volume = 0;
@@ -310,7 +308,7 @@ public static partial class Scenes
         hole.rarity = 0.8f;
         GameObject opening = Thing("HoleOpening", hole.transform, Vector3.zero, false);
         Box(opening, new Vector3(4, 4, 4), true);
-        opening.AddComponent<AudioSource>();
+        opening.AddComponent<AudioSource>().clip = Asset<AudioClip>("HoleOpeningSound");
         opening.AddComponent<EndingTrigger>().v = volume;
         hole.objToEnable = new[] { opening };
 

@@ -12,6 +12,7 @@ public class AmbientTests : GameTest
         BlinkController blink = Object.FindObjectOfType<BlinkController>();
         Transform coin = Host.FindActive("OldCoinCollectible").transform;
         Vector3[] before = school.boids.Select(b => b.position).ToArray();
+        string[] drawn = Host.Show().Split('\n').Where(l => l.StartsWith("world SchoolFish(Clone)")).ToArray();
         bool blinked = false, reopened = false;
         for (int i = 0; i < 7 * 60; i++)
         {
@@ -23,6 +24,8 @@ public class AmbientTests : GameTest
         Assert.Equal(20, school.boids.Count);
         Assert.All(school.boids.Select((b, i) => Vector3.Distance(b.position, before[i])), d => Assert.True(d > 0.01f));
         Assert.All(school.boids, b => Assert.Equal(b.position, b.pairedInstance.transform.position));
+        Assert.Equal(20, drawn.Length);
+        Assert.Empty(drawn.Intersect(Host.Show().Split('\n')));
         Assert.Equal(Camera.main.transform.position, Host.FindActive("SkyDome").transform.position);
         Assert.Equal(Host.FindActive("Player").transform.position, Host.FindActive("PlayerShadow").transform.position);
         Assert.InRange(coin.eulerAngles.y, 1, 359);

@@ -15,13 +15,13 @@ public class ControlsTests : GameTest
         Do("press RightArrow", "press RightArrow", "press DownArrow", "press LeftArrow");
         Assert.Contains("ControlsRow1: Pause", Host.Show());
         Assert.Contains("ControlsRow2: Escape", Host.Show());
-        Do("press DownArrow", "press Return");
-        Do("press DownArrow", "press Return");
+        Do("press DownArrow", "press DownArrow", "press Return", "press P");
+        Assert.Equal(new[] { "Escape" }, Options.Instance.characterActions.Pause.Bindings.Select(b => b.Name));
+        Do("press Return");
         Assert.Contains("ControlsRow3: Press Anything", Host.Show());
         Do("press P");
         Assert.Contains("ControlsRow3: P", Host.Show());
         string[] pause = Options.Instance.characterActions.Pause.Bindings.Select(b => b.Name).ToArray();
-        Assert.DoesNotContain("Escape", pause);
         Do("press Backspace", "press Backspace");
         Engine.Reset();
         Start();

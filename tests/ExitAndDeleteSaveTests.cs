@@ -25,6 +25,18 @@ public class ExitAndDeleteSaveTests : GameTest
     }
 
     [Fact]
+    public void DeletingOnAFreshInstallClosesThePrompt()
+    {
+        Application.persistentDataPath = System.IO.Path.Combine(saveFolder, "never-saved");
+        Start();
+        Do(ToOptions);
+        Do("press LeftArrow", "press DownArrow", "press DownArrow", "press Return", "wait 0.2");
+        Do("press RightArrow", "press Return", "wait 0.3");
+        Assert.DoesNotContain("Are you sure?", Host.Show());
+        Assert.False(Options.Instance.optionsScreen.activeSelf);
+    }
+
+    [Fact]
     public void DeletingInTheLakeReloadsItAsANewGame()
     {
         Start("LakeOphelia");

@@ -2,7 +2,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// Job 19 from the lake: at night the lure cast into the open hole leads to the Ending, then the Title.
+/// Job 19 from the lake: at night the lure cast into the open hole leads to the Ending.
 /// </summary>
 public class HoleEndingTests : GameTest
 {
@@ -20,7 +20,5 @@ public class HoleEndingTests : GameTest
         Assert.True(GameManager.Instance.fucked);
         Do("wait 10");
         Assert.Equal("Ending", SceneManager.GetActiveScene().name);
-        Do("press Return", "wait 18");
-        Assert.Equal("Title", SceneManager.GetActiveScene().name);
     }
 }

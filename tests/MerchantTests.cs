@@ -4,6 +4,18 @@ using Xunit;
 public class MerchantTests : GameTest
 {
     [Fact]
+    public void HeArrivesAtTwentyOnlyWhileHisSpawnPointIsOutOfView()
+    {
+        Start("LakeOphelia");
+        GameManager.Instance.currentTime = 20 * 3600 - 30;
+        Do("look 90 0", "wait 1");
+        Assert.True(GameManager.Instance.merchantArrived);
+        Assert.Throws<System.ArgumentException>(() => Host.FindActive("Merchant"));
+        Do("look 90 0", "wait 0.1");
+        Host.FindActive("Merchant");
+    }
+
+    [Fact]
     public void AMetMerchantSaysOneOfHisLinesThenOpensTheShop()
     {
         LakeSave.Write(merchantMet: true);

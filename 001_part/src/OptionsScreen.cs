@@ -369,8 +369,8 @@ public class OptionsScreen : MonoBehaviour
                 if(opt.characterActions.Submit.WasPressed)
                 {
                     audioS.PlayOneShot(SFX[0]);
-                    // The binding list shrinks while this loop is still reading its Count.
                     opt.characterActions.RemoveBinding(opt.characterActions.Actions[currentAction].Bindings[i]);
+                    return;
                 }
             }
         }

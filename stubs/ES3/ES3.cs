@@ -1,5 +1,4 @@
 // Stand-in for Easy Save 3 (ES3): each save file is a readable JSON object of key -> value.
-using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -25,10 +24,6 @@ public static class ES3
 
     static JsonObject Read(string path)
     {
-        if (!File.Exists(path))
-        {
-            throw new FileNotFoundException("File \"" + path + "\" could not be found.", path);
-        }
         return JsonNode.Parse(File.ReadAllText(path)).AsObject();
     }
 
@@ -43,10 +38,7 @@ public static class ES3
 
     public static T Load<T>(string key, string filePath = DefaultFile)
     {
-        if (!Read(FullPath(filePath)).TryGetPropertyValue(key, out JsonNode node))
-        {
-            throw new KeyNotFoundException("Key \"" + key + "\" was not found in file \"" + filePath + "\".");
-        }
+        JsonNode node = Read(FullPath(filePath))[key];
         return node == null ? default : node.Deserialize<T>(options);
     }
 
@@ -57,6 +49,10 @@ public static class ES3
 
     public static void DeleteFile(string filePath = DefaultFile)
     {
-        File.Delete(FullPath(filePath));
+        // Deleting a file that was never saved does nothing.
+        if (FileExists(filePath))
+        {
+            File.Delete(FullPath(filePath));
+        }
     }
 }

@@ -26,7 +26,20 @@ namespace UnityEngine
         public bool enabled = true;
         public Material sharedMaterial;
 
-        public bool isVisible => false;
+        // Seen by the main camera: drawn, in front of it and within the screen.
+        public bool isVisible
+        {
+            get
+            {
+                Camera cam = Camera.main;
+                if (!enabled || !gameObject.activeInHierarchy || cam == null)
+                {
+                    return false;
+                }
+                Vector3 p = cam.WorldToScreenPoint(transform.position);
+                return p.z > 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
+            }
+        }
 
         // Only ever assigned here; reading it would, in Unity, give the renderer a copy of its own.
         public Material material

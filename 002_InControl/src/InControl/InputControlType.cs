@@ -1,29 +1,29 @@
 namespace InControl
 {
-    public enum InputControlType
-    {
-        LeftStickLeft,
-        LeftStickRight,
-        LeftStickUp,
-        LeftStickDown,
-        RightStickLeft,
-        RightStickRight,
-        RightStickUp,
-        RightStickDown,
-        DPadLeft,
-        DPadRight,
-        DPadUp,
-        DPadDown,
-        LeftStickButton,
-        RightTrigger,
-        Action1,
-        Action2,
-        Action3,
-        Action4,
-        Start,
-        LeftStickX,
-        LeftStickY,
-        RightStickX,
-        RightStickY
-    }
+	public enum InputControlType
+	{
+		LeftStickLeft,
+		LeftStickRight,
+		LeftStickUp,
+		LeftStickDown,
+		RightStickLeft,
+		RightStickRight,
+		RightStickUp,
+		RightStickDown,
+		DPadLeft,
+		DPadRight,
+		DPadUp,
+		DPadDown,
+		LeftStickButton,
+		RightTrigger,
+		Action1,
+		Action2,
+		Action3,
+		Action4,
+		Start,
+		LeftStickX,
+		LeftStickY,
+		RightStickX,
+		RightStickY
+	}
 }

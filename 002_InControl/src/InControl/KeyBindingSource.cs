@@ -3,24 +3,36 @@ using UnityEngine;
 
 namespace InControl
 {
-    public class KeyBindingSource : BindingSource
-    {
-        readonly KeyCode code;
+	public class KeyBindingSource : BindingSource
+	{
+		readonly KeyCode code;
+		readonly Key control;
 
-        public Key Control { get; }
+		public KeyBindingSource(Key control)
+		{
+			this.control = control;
+			code = Enum.Parse<KeyCode>(control.ToString());
+		}
 
-        public KeyBindingSource(Key control)
-        {
-            Control = control;
-            code = Enum.Parse<KeyCode>(control.ToString());
-        }
+		public override string Name
+		{
+			get
+			{
+				return Words(control.ToString());
+			}
+		}
 
-        public override string Name => Words(Control.ToString());
-        internal override string Code => "Key:" + Control;
+		internal override string Code
+		{
+			get
+			{
+				return "Key:" + control;
+			}
+		}
 
-        internal override float GetValue(bool previousFrame)
-        {
-            return InputManager.IsHeld(code, previousFrame) ? 1f : 0f;
-        }
-    }
+		internal override float GetValue(bool previousFrame)
+		{
+			return InputManager.IsHeld(code, previousFrame) ? 1f : 0f;
+		}
+	}
 }

@@ -1,12 +1,12 @@
 namespace InControl
 {
-    public enum Mouse
-    {
-        LeftButton,
-        RightButton,
-        NegativeX,
-        PositiveX,
-        NegativeY,
-        PositiveY
-    }
+	public enum Mouse
+	{
+		LeftButton,
+		RightButton,
+		NegativeX,
+		PositiveX,
+		NegativeY,
+		PositiveY
+	}
 }
