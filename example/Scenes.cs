@@ -86,10 +86,6 @@ public static partial class Scenes
             foreach (JsonProperty p in e.EnumerateObject())
             {
                 FieldInfo f = typeof(T).GetField(p.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (f == null)
-                {
-                    throw new InvalidDataException(file + ": " + typeof(T).Name + " has no field " + p.Name);
-                }
                 if (f.FieldType == typeof(GameObject))
                 {
                     f.SetValue(asset, new GameObject(p.Value.GetString()));

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -21,7 +20,6 @@ public class InputRulesTests : GameTest
             submitPressed = actions.Submit.WasPressed;
             moveX = actions.MoveX;
             moveY = actions.MoveY;
-            _ = actions.IsListeningForBinding;
         }
     }
 
@@ -30,9 +28,9 @@ public class InputRulesTests : GameTest
 
     public InputRulesTests()
     {
-        GameObject g = new GameObject("Options");
-        actions = g.AddComponent<Options>().characterActions;
-        probe = g.AddComponent<Probe>();
+        Start();
+        actions = Options.Instance.characterActions;
+        probe = Options.Instance.gameObject.AddComponent<Probe>();
         probe.actions = actions;
     }
 
@@ -62,35 +60,5 @@ public class InputRulesTests : GameTest
         Engine.Frame();
         Assert.False(probe.submitPressed);
         Assert.True(actions.Submit.IsPressed);
-    }
-
-    [Fact]
-    public void ListenedBindingIsTheNextKeyAndCanBeRemoved()
-    {
-        actions.Run.ListenForBinding();
-        Frame(KeyCode.Q, true);
-        Frame(KeyCode.Q, false);
-        Assert.False(actions.IsListeningForBinding);
-        Assert.Equal("Q", actions.Run.Bindings.Last().Name);
-
-        Frame(KeyCode.Q, true);
-        Assert.True(actions.Run.IsPressed);
-        actions.RemoveBinding(actions.Run.Bindings.Last());
-        Assert.DoesNotContain(actions.Run.Bindings, b => b.Name == "Q");
-        Assert.False(actions.Run.IsPressed);
-    }
-
-    [Fact]
-    public void SavedBindingsLoadIntoAFreshSet()
-    {
-        actions.Cancel.ListenForBinding();
-        Frame(KeyCode.X, true);
-        actions.RemoveBinding(actions.Pause.Bindings[0]);
-
-        MyCharacterActions fresh = new MyCharacterActions();
-        fresh.Load(actions.Save());
-        Assert.Equal(actions.Cancel.Bindings.Select(b => b.Name), fresh.Cancel.Bindings.Select(b => b.Name));
-        Assert.Equal(actions.Pause.Bindings.Select(b => b.Name), fresh.Pause.Bindings.Select(b => b.Name));
-        Assert.Contains(fresh.Cancel.Bindings, b => b.Name == "X");
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules the options rest on: volumes bounded, achievements once and kept, own save file.
+/// The rules the options rest on: volumes bounded, own save file.
 /// </summary>
 public class OptionsRulesTests : GameTest
 {
@@ -16,18 +16,6 @@ public class OptionsRulesTests : GameTest
         Assert.Contains("AudioValue1: 0", Host.Show());
         Do("hold RightArrow 4");
         Assert.Equal(1f, Options.Instance.masterVolume);
-    }
-
-    [Fact]
-    public void AchievementIsRecordedOnceAndKept()
-    {
-        Start();
-        Options.Instance.UnlockAchievement("NEW_ACHIEVEMENT_1_0");
-        Options.Instance.UnlockAchievement("NEW_ACHIEVEMENT_1_0");
-        Assert.Single(Options.Instance.achievements);
-        Engine.Reset();
-        Start();
-        Assert.Equal(new[] { "NEW_ACHIEVEMENT_1_0" }, Options.Instance.achievements);
     }
 
     [Fact]

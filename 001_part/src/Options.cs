@@ -91,13 +91,10 @@ public class Options : MonoBehaviour
         ambienceVolume = Mathf.Clamp01(ambienceVolume);
         sfxVolume = Mathf.Clamp01(sfxVolume);
 
-        if (masterMixer != null)
-        {
-            masterMixer.SetFloat("MasterVolume", ToDecibels(masterVolume));
-            masterMixer.SetFloat("MusicVolume", ToDecibels(musicVolume));
-            masterMixer.SetFloat("AmbienceVolume", ToDecibels(ambienceVolume));
-            masterMixer.SetFloat("SFXVolume", ToDecibels(sfxVolume));
-        }
+        masterMixer.SetFloat("MasterVolume", ToDecibels(masterVolume));
+        masterMixer.SetFloat("MusicVolume", ToDecibels(musicVolume));
+        masterMixer.SetFloat("AmbienceVolume", ToDecibels(ambienceVolume));
+        masterMixer.SetFloat("SFXVolume", ToDecibels(sfxVolume));
     }
 
     float ToDecibels(float volume)

@@ -31,8 +31,6 @@ namespace UnityEngine
 
         public static event Action Resetting;
 
-        public static event Action EndOfFrame;
-
         public static void Frame(float deltaTime = 1 / 60f)
         {
             inFrame = true;
@@ -57,10 +55,8 @@ namespace UnityEngine
                 Time.deltaTime = frameDelta;
                 RunStarts();
                 Broadcast(Update);
-                RunCoroutines(false);
+                RunCoroutines();
                 Broadcast(LateUpdate);
-                RunCoroutines(true);
-                EndOfFrame?.Invoke();
                 RunDestroys();
             }
             finally
@@ -324,13 +320,13 @@ namespace UnityEngine
             }
         }
 
-        static void RunCoroutines(bool endOfFrame)
+        static void RunCoroutines()
         {
             coroutines.RemoveAll(c => c.done);
             int count = coroutines.Count;
             for (int i = 0; i < count; i++)
             {
-                if (coroutines[i].Ready(endOfFrame))
+                if (coroutines[i].Ready())
                 {
                     coroutines[i].Step();
                 }

@@ -23,13 +23,6 @@ namespace UnityEngine
             this.name = name;
             ownTransform = (Transform)AttachComponent(Array.IndexOf(components, typeof(RectTransform)) >= 0 ? typeof(RectTransform) : typeof(Transform));
             Engine.objects.Add(this);
-            foreach (Type t in components)
-            {
-                if (t != typeof(RectTransform) && t != typeof(Transform))
-                {
-                    AddComponent(t);
-                }
-            }
         }
 
         public Transform transform

@@ -11,11 +11,6 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            if (owner is null || !owner.activeInHierarchy)
-            {
-                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
-                return null;
-            }
             var c = new Coroutine(this, routine);
             coroutines.Add(c);
             Engine.coroutines.Add(c);
@@ -54,10 +49,6 @@ namespace UnityEngine
         {
             this.seconds = seconds;
         }
-    }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
     }
 
     public abstract class CustomYieldInstruction : IEnumerator
@@ -101,7 +92,6 @@ namespace UnityEngine
         object wait;
         double resumeAt;
         int lastFrame;
-        Coroutine waiter;
         internal bool done;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
@@ -110,17 +100,13 @@ namespace UnityEngine
             stack.Push(routine);
         }
 
-        internal bool Ready(bool endOfFrame)
+        internal bool Ready()
         {
-            if (done || endOfFrame != (wait is WaitForEndOfFrame) || lastFrame == Time.frameCount && !endOfFrame)
+            if (done || lastFrame == Time.frameCount)
             {
                 return false;
             }
-            if (wait is WaitForSeconds)
-            {
-                return Time.now >= resumeAt;
-            }
-            return !(wait is Coroutine c) || c.done;
+            return !(wait is WaitForSeconds) || Time.now >= resumeAt;
         }
 
         internal void Step()
@@ -150,10 +136,6 @@ namespace UnityEngine
                     if (stack.Count == 0)
                     {
                         Stop();
-                        if (waiter != null && waiter.wait == this && !waiter.done)
-                        {
-                            waiter.Step();
-                        }
                     }
                     continue;
                 }
@@ -166,10 +148,6 @@ namespace UnityEngine
                 if (wait is WaitForSeconds w)
                 {
                     resumeAt = Time.now + w.seconds;
-                }
-                if (wait is Coroutine child)
-                {
-                    child.waiter = this;
                 }
                 return;
             }

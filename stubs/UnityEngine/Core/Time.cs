@@ -9,15 +9,12 @@ namespace UnityEngine
         internal static double now, fixedNow;
 
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float timeScale { get; set; } = 1;
         public static int frameCount { get; private set; }
 
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
-            deltaTime = dt * timeScale;
+            deltaTime = dt;
             now += deltaTime;
             frameCount++;
         }
@@ -25,9 +22,8 @@ namespace UnityEngine
         internal static void Reset()
         {
             now = fixedNow = 0;
-            deltaTime = unscaledDeltaTime = 0;
+            deltaTime = 0;
             fixedDeltaTime = 0.02f;
-            timeScale = 1;
             frameCount = 0;
         }
     }

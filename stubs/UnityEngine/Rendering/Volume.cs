@@ -1,5 +1,4 @@
 // Part of a plain stand-in for the Unity engine: post-processing volumes whose overrides only keep values.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Rendering
@@ -29,10 +28,6 @@ namespace UnityEngine.Rendering
 
         public T Add<T>() where T : VolumeComponent
         {
-            if (TryGet(out T _))
-            {
-                throw new InvalidOperationException("Component already exists in the volume");
-            }
             T component = CreateInstance<T>();
             components.Add(component);
             return component;

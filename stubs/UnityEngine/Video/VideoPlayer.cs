@@ -34,7 +34,7 @@ namespace UnityEngine.Video
                 return;
             }
             double length = clip == null ? 0 : clip.length;
-            time += Time.unscaledDeltaTime;
+            time += Time.deltaTime;
             if (time >= length)
             {
                 if (isLooping && length > 0)
