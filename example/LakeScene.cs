@@ -341,7 +341,6 @@ public static partial class Scenes
         shop.gameObject.SetActive(false);
         shop.shopItems = LoadAssets<ShopItem>("ShopItems").ToArray();
         shop.buyOpen = true;
-        shop.currentSelection = 0;
         shop.inventoryBG = Img("ShopBackground", s);
         shop.inventoryBGColor = DayNight(new Color(0.2f, 0.1f, 0.3f), new Color(0.9f, 0.8f, 0.6f));
         shop.buySellColor = Color.gray;

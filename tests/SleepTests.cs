@@ -8,6 +8,14 @@ public class SleepTests : GameTest
         LakeSave.Write(luck: 0.5f);
         Start("LakeOphelia");
         GameManager gm = GameManager.Instance;
+        // The minnow is caught while it waits to swim; sleeping brings it back swimming.
+        Fish minnow = gm.activeFish.Find(f => f.fishType == "Minnow");
+        Do("wait 0.1");
+        while (minnow.swimming)
+        {
+            Do("wait 0.1");
+        }
+        minnow.deSpawned = true;
         gm.currentTime = 15 * 3600;
         Do("hold A 1", "press Return", "wait 0.1");
         Assert.Equal("You're not tired yet.", Shown("DialogueText"));
@@ -27,5 +35,10 @@ public class SleepTests : GameTest
         Assert.Equal(7, gm.currentHour);
         Assert.Throws<System.ArgumentException>(() => Host.FindActive("SleepScreen"));
         Assert.False(gm.freezePlayer);
+        for (int i = 0; i < 50 && !minnow.swimming; i++)
+        {
+            Do("wait 0.1");
+        }
+        Assert.True(minnow.swimming);
     }
 }

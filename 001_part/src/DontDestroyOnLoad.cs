@@ -3,10 +3,10 @@ using UnityEngine.SceneManagement;
 
 public class DontDestroyOnLoad : MonoBehaviour
 {
-    bool thisExists;
+    static bool thisExists;
 
     /// <summary>
-    /// thisExists is per instance and starts false, so this check always passes on Awake.
+    /// thisExists is shared, so a copy made when the scene loads again destroys itself.
     /// </summary>
     private void Awake()
     {
@@ -14,6 +14,10 @@ public class DontDestroyOnLoad : MonoBehaviour
         {
             DontDestroyOnLoad(transform.gameObject);
             thisExists = true;
+        }
+        else
+        {
+            Destroy(gameObject);
         }
     }
 

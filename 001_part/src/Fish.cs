@@ -107,6 +107,7 @@ public class Fish : MonoBehaviour
 
             swimming = false;
             biting = false;
+            pulling = false;
             yanking = false;
             caught = false;
 
@@ -122,6 +123,7 @@ public class Fish : MonoBehaviour
             }
 
             waitCo = null;
+            waitingStarted = false;
             DOTween.Kill(transform);
         }
         else
@@ -173,9 +175,7 @@ public class Fish : MonoBehaviour
             if (caught && gm.fishSeq < 7)
             {
                 transform.position = gm.currentHookPos;
-                // Uses fixedDeltaTime inside LateUpdate, so turn speed follows the physics step
-                // rather than the frame rate.
-                transform.rotation = Quaternion.Slerp(transform.rotation, gm.currentLureRot, rotationSpeed * 4 * Time.fixedDeltaTime);
+                transform.rotation = Quaternion.Slerp(transform.rotation, gm.currentLureRot, rotationSpeed * 4 * Time.deltaTime);
             }
 
             if (pulling)
@@ -198,11 +198,11 @@ public class Fish : MonoBehaviour
 
                     Vector3 newPos = new Vector3(gm.rodAnchorPoint.position.x, bottomRot, gm.rodAnchorPoint.position.z);
 
-                    transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(newPos - transform.position), rotationSpeed * 4 * Time.fixedDeltaTime);
+                    transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(newPos - transform.position), rotationSpeed * 4 * Time.deltaTime);
                 }
                 else
                 {
-                    transform.rotation = Quaternion.Slerp(transform.rotation, gm.currentLureRot, rotationSpeed * 4 * Time.fixedDeltaTime);
+                    transform.rotation = Quaternion.Slerp(transform.rotation, gm.currentLureRot, rotationSpeed * 4 * Time.deltaTime);
                 }
             }
         }
@@ -253,6 +253,7 @@ public class Fish : MonoBehaviour
                     yankCo = null;
                 }
 
+                return;
             }
 
             if (gm.lureUnderwater)

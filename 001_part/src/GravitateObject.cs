@@ -26,7 +26,7 @@ public class GravitateObject : MonoBehaviour
         {
             parent = transform.parent;
             // Stores the offset from the parent so the rest point follows a moving parent.
-            originalOffset = transform.position - parent.position;
+            originalOffset = objectToGravitate.position - parent.position;
         }
     }
 

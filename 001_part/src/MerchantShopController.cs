@@ -19,7 +19,7 @@ public class MerchantShopController : MonoBehaviour
     public TextMeshProUGUI walletText, costText;
     public TextMeshProUGUI[] selectionText;
     public bool buyOpen;
-    public int currentSet, currentSelection = -1;
+    public int currentSet, currentSelection = 0;
     public ShopItem[] shopItems;
     public Transform[] glows, glowPos;
     public GameObject glow2;

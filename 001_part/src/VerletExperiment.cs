@@ -10,7 +10,7 @@ public class VerletNode
     //Used to constantly update node transform
     public Vector3 oldPosition;
 
-    public VerletNode(Vector2 startPos)
+    public VerletNode(Vector3 startPos)
     {
         //Starts out as the same as old position
         position = startPos;
@@ -121,8 +121,9 @@ public class VerletExperiment : MonoBehaviour
     }
 
     /// <summary>
-    /// Verlet step: pos += (pos - old) + gravity * fixedDeltaTime. Node 0 is never integrated, and
-    /// the last node is also skipped while endAnchor is set.
+    /// Verlet step: pos += (pos - old) + gravity * deltaTime * deltaTime / fixedDeltaTime, so the
+    /// rope falls alike at any frame rate. Node 0 is never integrated, and the last node is also
+    /// skipped while endAnchor is set.
     /// </summary>
     void Simulate()
     {
@@ -139,7 +140,7 @@ public class VerletExperiment : MonoBehaviour
                     if (groundDetector)
                     {
                         Vector3 prevPoint = node.position;
-                        node.position += node.position - node.oldPosition + gravity * Time.fixedDeltaTime;
+                        node.position += node.position - node.oldPosition + gravity * Time.deltaTime * Time.deltaTime / Time.fixedDeltaTime;
 
                         Debug.DrawRay(node.oldPosition + Vector3.up * 1f, Vector3.down);
                         // Casts down from 1 unit above the old position, against the layers in
@@ -161,7 +162,7 @@ public class VerletExperiment : MonoBehaviour
                         }
                     }
                     else
-                        node.position += node.position - node.oldPosition + gravity * Time.fixedDeltaTime;
+                        node.position += node.position - node.oldPosition + gravity * Time.deltaTime * Time.deltaTime / Time.fixedDeltaTime;
                 }
             }
             else
@@ -171,7 +172,7 @@ public class VerletExperiment : MonoBehaviour
                     if (groundDetector)
                     {
                         Vector3 prevPoint = node.position;
-                        node.position += node.position - node.oldPosition + gravity * Time.fixedDeltaTime;
+                        node.position += node.position - node.oldPosition + gravity * Time.deltaTime * Time.deltaTime / Time.fixedDeltaTime;
 
                         Debug.DrawRay(node.oldPosition + Vector3.up * 1f, Vector3.down);
                         if (Physics.SphereCast(node.oldPosition + Vector3.up * 1f, 0.1f, Vector3.down, out RaycastHit hit, Mathf.Infinity, groundIgnore))
@@ -186,7 +187,7 @@ public class VerletExperiment : MonoBehaviour
                         }
                     }
                     else
-                        node.position += node.position - node.oldPosition + gravity * Time.fixedDeltaTime;
+                        node.position += node.position - node.oldPosition + gravity * Time.deltaTime * Time.deltaTime / Time.fixedDeltaTime;
                 }
             }
 
