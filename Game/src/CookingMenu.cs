@@ -73,8 +73,7 @@ public class CookingMenu : MonoBehaviour
     {
         gm = GameManager.Instance;
         opt = Options.Instance;
-        float normalizedTime = gm.normalizedTime;
-        inventoryBG.color = inventoryBGColor.Evaluate(normalizedTime);
+        inventoryBG.color = inventoryBGColor.Evaluate(gm.normalizedTime);
 
         // Last valid scroll offset; an empty inventory gives 0 so the clamp range stays valid.
         maxSelection = gm.heldFish.Count-1;

@@ -401,7 +401,7 @@ public class Fish : MonoBehaviour
             // pickiness*100.
             chance = Mathf.Clamp(chance, 0, pickiness * 100);
 
-            if ((int)Random.Range(0, chance) == 0f)
+            if ((int)Random.Range(0, chance) == 0)
             {
                 biting = true;
                 swimming = false;

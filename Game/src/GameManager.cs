@@ -226,7 +226,7 @@ public class GameManager : MonoBehaviour
 
         currentSecond = (int) (currentTime % 60);
         currentMinute = (int) ((currentTime / 60) % 60);
-        currentHour = (int) ((((currentTime / 60) / 60)));
+        currentHour = (int) (currentTime / 60 / 60);
 
         // Packs day, hour and minute as DHHMM: day 2 at 14:05 gives 21405.
         currentTimeInt = (currentDay * 10000) + (currentHour * 100) + (currentMinute);

@@ -66,9 +66,7 @@ public class InventoryController : MonoBehaviour
         gm = GameManager.Instance;
         gm.lockCursor = false;
 
-        float normalizedTime = gm.normalizedTime;
-
-        inventoryBG.color = inventoryBGColor.Evaluate(normalizedTime);
+        inventoryBG.color = inventoryBGColor.Evaluate(gm.normalizedTime);
 
 
         // Scales in from zero; Update will not start a close while this tween runs.
@@ -105,8 +103,7 @@ public class InventoryController : MonoBehaviour
         }
 
 
-        float normalizedTime = gm.normalizedTime;
-        inventoryBG.color = inventoryBGColor.Evaluate(normalizedTime);
+        inventoryBG.color = inventoryBGColor.Evaluate(gm.normalizedTime);
 
         Vector3 rayOrigin = Camera.main.transform.position;
 
@@ -350,8 +347,7 @@ public class InventoryController : MonoBehaviour
             }
 
             // Random.Range with ints excludes the upper bound, so one of sfx 2, 3 or 4 plays.
-            int sfxPick = Random.Range(2, 5);
-            audioS.PlayOneShot(sfx[sfxPick]);
+            audioS.PlayOneShot(sfx[Random.Range(2, 5)]);
             movedSelection = true;
 
         } else if (Mathf.Abs(gm.characterActions.MoveX) <= 0.4f && movedSelection)

@@ -43,8 +43,7 @@ public class MerchantShopController : MonoBehaviour
     private void OnEnable()
     {
         gm = GameManager.Instance;
-        float evalTime = gm.normalizedTime;
-        inventoryBG.color = inventoryBGColor.Evaluate(evalTime);
+        inventoryBG.color = inventoryBGColor.Evaluate(gm.normalizedTime);
         transform.localScale = Vector3.zero;
         transform.DOScale(Vector3.one, .6f);
         gm.SaveGame();
@@ -96,8 +95,7 @@ public class MerchantShopController : MonoBehaviour
         {
             return;
         }
-        float evalTime = gm.normalizedTime;
-        inventoryBG.color = inventoryBGColor.Evaluate(evalTime);
+        inventoryBG.color = inventoryBGColor.Evaluate(gm.normalizedTime);
 
         // An item counts as owned only if it appears in the list that matches its kind, rods or
         // lures. This check runs every frame, so the achievement unlock is called repeatedly once
