@@ -128,10 +128,10 @@ public class Boid
                 if(Vector3.Distance(this.position,boids[i].position) < SIGHTRANGE)
                 {
                     //check that the other boid is not behind
-                    float playerFollow = Vector3.Dot(this.heading, (boids[i].position - this.position).normalized);
+                    float facing = Vector3.Dot(this.heading, (boids[i].position - this.position).normalized);
                     // A dot above -0.2 counts boids ahead or to the side, about 100 degrees either
                     // way from the heading.
-                    if (playerFollow > -0.2f)
+                    if (facing > -0.2f)
                     {
                         //target the heading of the boid for a certain reaction speed
                         this.heading = Vector3.Slerp(this.heading, boids[i].heading, Boid.PEERPRESSURE);

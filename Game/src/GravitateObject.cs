@@ -16,8 +16,8 @@ public class GravitateObject : MonoBehaviour
     Vector3 originalOffset;
 
 
-    Transform playerTrans;
-    bool playerIsNear;
+    Transform lureTrans;
+    bool lureIsNear;
     // Start is called before the first frame update
     void Start()
     {
@@ -38,11 +38,11 @@ public class GravitateObject : MonoBehaviour
             originalPosition = parent.position + originalOffset;
         }
 
-        if (playerIsNear)
+        if (lureIsNear)
         {
             // Lerp by speed times step eases in: with speed 5 at a 0.02 step, 10% of the remaining
             // gap closes per step.
-            objectToGravitate.position = Vector3.Lerp(objectToGravitate.position, playerTrans.position, (gravitateSpeed) * Time.fixedDeltaTime);
+            objectToGravitate.position = Vector3.Lerp(objectToGravitate.position, lureTrans.position, gravitateSpeed * Time.fixedDeltaTime);
         }
         else
         {
@@ -54,15 +54,15 @@ public class GravitateObject : MonoBehaviour
     {
         if(other.CompareTag("Lure"))
         {
-            playerTrans = other.transform;
-            playerIsNear = true;
+            lureTrans = other.transform;
+            lureIsNear = true;
         }
     }
     void OnTriggerExit(Collider other)
     {
         if (other.CompareTag("Lure"))
         {
-            playerIsNear = false;
+            lureIsNear = false;
         }
     }
 }
